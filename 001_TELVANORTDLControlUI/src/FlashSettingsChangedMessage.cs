@@ -1,0 +1,12 @@
+namespace TELVANOR.TDLControl.UI
+{
+    /// <summary>
+    /// Carries no data; receiving the message is itself the signal.
+    /// </summary>
+    public class FlashSettingsChangedMessage
+    {
+        public FlashSettingsChangedMessage()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TELVANOR.TDLControl.UI.Messages
+{
+    public class WindowStateUpdatedMessage
+    {
+        public WindowStateUpdatedMessage()
+        {
+        }
+    }
+}

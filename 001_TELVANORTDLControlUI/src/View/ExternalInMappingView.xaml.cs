@@ -1,0 +1,34 @@
+using DevExpress.Mvvm.POCO;
+using System.Windows.Controls;
+using System.Windows.Input;
+using TELVANOR.TDLControl.UI.ViewModel;
+
+namespace TELVANOR.TDLControl.UI.View
+{
+    /// <summary>
+    /// ExternalInMappingView.xaml 的交互逻辑
+    /// </summary>
+    public partial class ExternalInMappingView : UserControl
+    {
+        public ExternalInMappingView()
+        {
+            InitializeComponent(); 
+            if (!this.IsInDesignMode())
+            {
+                this.DataContext = App.Current.Services.GetService(typeof(ExternalInMappingViewModel));
+            }
+        }
+        /// <summary>
+        /// Enter in a SpinEdit moves focus to the next control, which commits the typed value and
+        /// advances the form.
+        /// </summary>
+        private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            DevExpress.Xpf.Editors.SpinEdit t = e.Source as DevExpress.Xpf.Editors.SpinEdit;
+            if (t != null && e.Key == Key.Return)
+            {
+                t.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TELVANOR.TDLControl.BusinessLayer
+{
+    public class BusinessLayer
+    {
+        public BusinessLayer() { }
+    }
+}

@@ -1,0 +1,23 @@
+namespace TELVANOR.TDLControl.Common
+{
+    /// <summary>
+    /// Definition of the application user modes.
+    /// </summary>
+    public enum EnumUserModeTypes
+    {
+        /// <summary>
+        /// Normal mode
+        /// </summary>
+        Normal = 0,
+        
+        /// <summary>
+        /// Expert mode
+        /// </summary>
+        Expert = 1,
+        
+        /// <summary>
+        /// Service mode
+        /// </summary>
+        Service = 2
+    }
+}

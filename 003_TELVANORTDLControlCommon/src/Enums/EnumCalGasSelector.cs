@@ -1,0 +1,33 @@
+namespace TELVANOR.TDLControl.Common.Enums
+{
+    /// <summary>
+    /// Enum for Calibration Gas Selection
+    /// </summary>
+    public enum EnumCalGasSelector
+    {
+        /// <summary>
+        /// Unknown Calibartion Gas>
+        /// </summary>
+        Unknown = 0,
+        /// <summary>
+        /// Factory Calibartion Gas>
+        /// </summary>
+        Factory = 1,
+        /// <summary>
+        /// Process Calibration Gas
+        /// </summary>
+        Process = 2,
+        /// <summary>
+        /// OnePoint Calibartion Gas>
+        /// </summary>
+        OnePoint = 3,
+        /// <summary>
+        /// Pathlength Calibartionr Gas>
+        /// </summary>
+        PathLength = 4,
+        /// <summary>
+        /// Validation Calibration Gas
+        /// </summary>
+        Validation = 5
+    }
+}
