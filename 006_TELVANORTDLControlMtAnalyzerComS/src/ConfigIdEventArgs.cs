@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     /// <summary>
     /// Immutable: the identifier is fixed at construction and exposed read-only, so handlers cannot

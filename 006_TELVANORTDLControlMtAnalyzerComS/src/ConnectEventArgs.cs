@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     /// <summary>
     /// Unlike ConfigIdEventArgs this does not derive from EventArgs, and every property is

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     using static Proto;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     using static Proto;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     public class ProgressEventArgs : EventArgs
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     /// <summary>
     /// Container for the shared enums, structs and settings, brought in elsewhere through a using

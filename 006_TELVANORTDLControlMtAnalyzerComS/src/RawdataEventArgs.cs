@@ -1,6 +1,6 @@
 using System;
 
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     /// <summary>
     /// Raw detector data of one scan. The probe data is the rawdata argument and the reference is

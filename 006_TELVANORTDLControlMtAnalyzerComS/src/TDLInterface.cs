@@ -1,4 +1,4 @@
-namespace TELVANOR.TDLControl.MtAnalyzerComSimulator
+namespace mtAnalyzerCom
 {
     /// <summary>
     /// Describes one selectable interface. The public fields can be changed after construction.
