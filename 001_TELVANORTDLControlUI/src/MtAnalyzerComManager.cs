@@ -3,7 +3,7 @@ namespace TELVANOR.TDLControl.UI
     using CommunityToolkit.Mvvm.ComponentModel;
     using CommunityToolkit.Mvvm.Messaging;
     using mtAnalyzerCom;
-    using mtAnalyzerCom.Proto;
+    using static mtAnalyzerCom.Proto;
     using TELVANOR.TDLControl.BusinessLayer.Model;
     using TELVANOR.TDLControl.Common;
     using TELVANOR.TDLControl.Common.AnalysisMode;

@@ -266,34 +266,42 @@ namespace TELVANOR.TDLControl.DeviceLayer
 
         public void SimulateRaiseConnectEvent()
         {
+            mtDeviceCommunication.SimulateRaiseConnectEvent();
         }
 
         public void SimulateRaiseDisconnectEvent()
         {
+            mtDeviceCommunication.SimulateRaiseDisconnectEvent();
         }
 
         public void SimulateRaiseEnvironment2Event()
         {
+            mtDeviceCommunication.SimulateRaiseEnvironment2Event();
         }
 
         public void SimulateRaiseDiagramm2Event()
         {
+            mtDeviceCommunication.SimulateRaiseDiagramm2Event();
         }
 
         public void SimulateRaiseRawdataEvent()
         {
+            mtDeviceCommunication.SimulateRaiseRawdataEvent();
         }
 
         public void SimulateRaiseProgressEvent()
         {
+            mtDeviceCommunication.SimulateRaiseProgressEvent();
         }
 
         public void SimulateRaiseDiagnosticEvent()
         {
+            mtDeviceCommunication.SimulateRaiseDiagnosticEvent();
         }
 
         public void SimulateRaiseConfigurationIdEvent()
         {
+            mtDeviceCommunication.SimulateRaiseConfigurationIdEvent();
         }
 
         [ExcludeFromCodeCoverage]

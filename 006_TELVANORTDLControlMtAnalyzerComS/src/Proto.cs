@@ -42,13 +42,21 @@ namespace mtAnalyzerCom
 
             // Dual sensor
             SENSOR_DUAL_CHANNEL = 0x80,
+            ST_ELECTRO_LOW_CONCN_DUAL_CHANNEL = SENSOR_DUAL_CHANNEL,
             SENSOR_DUAL_CO_CO2 = 0x81,
             SENSOR_DUAL_HCN_NH3 = 0x82,
             SENSOR_DUAL_NH3_H2O = 0x83,
             SENSOR_DUAL_HCL_H2O = 0x84,
             SENSOR_DUAL_CH4_CO = 0x85,
             SENSOR_DUAL_CH4_H2O = 0x86,
-            SENSOR_DUAL_H2S_CO2 = 0x87
+            SENSOR_DUAL_H2S_CO2 = 0x87,
+            dualelectro = 0x88,
+
+            // Not available (disconnected), electrochemical and special types; all below the dual range
+            NOT_AVAILABLE = -1,
+            ST_ELECTRO_LOW_CONCN = 0x10,
+            GAS_NONE = 0x3E,
+            BIOGAS_PORT = 0x3F
         };
 
         /// <summary>
@@ -57,7 +65,12 @@ namespace mtAnalyzerCom
         public enum SensorChannels
         {
             SENSOR_CHANNEL_G1 = 1,
-            SENSOR_CHANNEL_G2 = 2
+            SENSOR_CHANNEL_G2 = 2,
+            // Calibration channels: Gas and cMeas1 act on the first gas, Set_Relative and cMeas2 on the second
+            Gas = 3,
+            Set_Relative = 4,
+            cMeas1 = 5,
+            cMeas2 = 6
         }
 
         /// <summary>
@@ -130,6 +143,32 @@ namespace mtAnalyzerCom
             public float timestamp;
             public byte cal_selector, adj_cal_selector;
             public float slope, transmission, pressure_mBar, temperature_C, pathlength_mm, gas_reading_ppm, cal_ref_ppm;
+            public float abs_scale_neu;
+            public byte units_absorption;
+        }
+
+        /// <summary>
+        /// Unit of TCalHistElement.abs_scale_neu.
+        /// </summary>
+        public enum EnumUnitAbsorption : byte
+        {
+            none = 0,
+            ppm_m = 1,
+            percent_m = 2
+        }
+
+        /// <summary>
+        /// Value types of the TDL parameters as int codes (0 bool, 1 integer, 2 float), matching
+        /// MtTdlParameterData.Type.
+        /// </summary>
+        public static class ParameterTypes
+        {
+            public const int BOOLEAN_TYPE = 0, INT_TYPE = 1, FLOAT_TYPE = 2;
+        }
+
+        public static class EnumTDLParamValueTypes
+        {
+            public const int TDL_ValueType_BOOL = 0, TDL_ValueType_LONG = 1, TDL_ValueType_FLOAT = 2;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using TELVANOR.TDLControl.BusinessLayer;
 using TELVANOR.TDLControl.Common.CalibrationHistory;
 using TELVANOR.TDLControl.Common.Enums;
-using mtAnalyzerCom.Proto;
+using static mtAnalyzerCom.Proto;
 using System;
 using System.Collections.ObjectModel;
 

@@ -2,7 +2,7 @@ using CommunityToolkit.Mvvm.Messaging;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Enums;
 using TELVANOR.TDLControl.UI.Messages;
-using mtAnalyzerCom.Proto;
+using static mtAnalyzerCom.Proto;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

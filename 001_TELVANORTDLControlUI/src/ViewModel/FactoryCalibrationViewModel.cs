@@ -4,7 +4,7 @@ using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Utilities;
 using TELVANOR.TDLControl.UI.Messages;
 using mtAnalyzerCom;
-using mtAnalyzerCom.Proto;
+using static mtAnalyzerCom.Proto;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

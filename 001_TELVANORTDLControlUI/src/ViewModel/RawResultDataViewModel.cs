@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using mtAnalyzerCom;
-using mtAnalyzerCom.Proto;
+using static mtAnalyzerCom.Proto;
 using TELVANOR.TDLControl.BusinessLayer;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Utilities;

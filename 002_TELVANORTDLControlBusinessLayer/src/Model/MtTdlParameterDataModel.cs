@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using CommunityToolkit.Mvvm.ComponentModel;
-using MtAnalyzerCom;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Enums;
 using TELVANOR.TDLControl.Entity;

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.ComponentModel;
-using MtAnalyzerCom;
 using TELVANOR.TDLControl.Entity;
 
 namespace TELVANOR.TDLControl.BusinessLayer.Model

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.ComponentModel;
-using MtAnalyzerCom;
 using TELVANOR.TDLControl.Common.Chart;
 using TELVANOR.TDLControl.Entity;
 

@@ -1,5 +1,5 @@
 using System;
-using mtAnalyzerCom.Proto;
+using static mtAnalyzerCom.Proto;
 
 namespace TELVANOR.TDLControl.Common
 {
