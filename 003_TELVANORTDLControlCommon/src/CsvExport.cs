@@ -493,25 +493,42 @@ namespace TELVANOR.TDLControl.Common
         }
 
         /// <summary>
-        /// Appends one item at a time; only the first write to a new file adds a header.
+        /// Appends one item at a time; only the first write to a new file adds a header. Returns
+        /// false when there is nothing to write or a write reports failure.
         /// </summary>
-        public void ExportToCSVByItem(IList<T> data, string filePath, string delimiter)
+        public bool ExportToCSVByItem(IList<T> data, string filePath, string delimiter)
         {
-            if (data != null && data.Count > 0)
+            bool isSuccess = data != null && data.Count > 0;
+            if (isSuccess)
             {
                 foreach (var item in data)
                 {
-                    ExportToCsv(item, filePath, delimiter);
+                    isSuccess &= ExportToCsv(item, filePath, delimiter);
                 }
             }
+            return isSuccess;
         }
 
-        public bool ExportCSVByArrayWithHeading(string csvFileName, string headerText, string delimiter, bool appendByRow, params Array[] arrayLists)
+        /// <summary>
+        /// Writes one row per index. With enableColumnTrimming every column is cut to the shortest
+        /// one, so series of unequal length still export instead of giving an empty result.
+        /// </summary>
+        public bool ExportCSVByArrayWithHeading(string csvFileName, string headerText, string delimiter, bool enableColumnTrimming, params Array[] arrayLists)
         {
             if (arrayLists != null && arrayLists.Length > 0)
             {
+                if (enableColumnTrimming)
+                {
+                    int rowCount = arrayLists.Min(x => x.Length);
+                    arrayLists = arrayLists.Select(x =>
+                    {
+                        Array column = Array.CreateInstance(x.GetType().GetElementType(), rowCount);
+                        Array.Copy(x, column, rowCount);
+                        return column;
+                    }).ToArray();
+                }
                 // The heading goes above the data, and both are appended to any existing file.
-                string csvString = headerText + Environment.NewLine + GetCsvString(delimiter, appendByRow, arrayLists);
+                string csvString = headerText + Environment.NewLine + GetCsvString(delimiter, true, arrayLists);
                 return ExportToCsv(csvString, csvFileName);
             }
 

@@ -13,6 +13,16 @@ namespace TELVANOR.TDLControl.Common
         /// <summary>
         /// Set the Password
         /// </summary>
-        SetPassword = 1
+        SetPassword = 1,
+
+        /// <summary>
+        /// Write access is locked: validate the password.
+        /// </summary>
+        Locked = 2,
+
+        /// <summary>
+        /// Write access is granted: set or clear the password.
+        /// </summary>
+        WriteAccess = 3
     }
 }

@@ -18,6 +18,11 @@ namespace TELVANOR.TDLControl.Common
         /// <summary>
         /// Service mode
         /// </summary>
-        Service = 2
+        Service = 2,
+
+        /// <summary>
+        /// Default operator mode: the key was validated earlier.
+        /// </summary>
+        Default = 3
     }
 }

@@ -12,20 +12,6 @@ using TELVANOR.TDLControl.Common;
 
 namespace TELVANOR.TDLControl.Common
 {
-    public interface ILogManager
-    {
-        String FilePath { get; set; }
-        ILog Logger { get; }
-        LogManager.LogTypes Logtype { get; set; }
-
-        void WriteDebug(String sMessage);
-        void WriteError(String sMessage, Exception exception);
-        void WriteError(String sMessage);
-        void WriteInformation(String sMessage, Boolean bDebugOnly = true);
-        void WriteWarning(String sMessage);
-
-    }
-
     [CLSCompliant(false)]
     public class LogManager : ILogManager
     {

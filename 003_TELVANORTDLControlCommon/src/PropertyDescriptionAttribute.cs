@@ -8,10 +8,14 @@ namespace TELVANOR.TDLControl.Common
         public string Description { get; private set; }
 
         public bool IsVisible { get; private set; } = true;
-        public PropertyDescriptionAttribute(string description, bool isVisible = true)
+
+        public bool IsMandatory { get; private set; }
+
+        public PropertyDescriptionAttribute(string description, bool isVisible = true, bool isMandatory = false)
         {
             this.Description = description;
             this.IsVisible = isVisible;
+            this.IsMandatory = isMandatory;
         }
     }
 }

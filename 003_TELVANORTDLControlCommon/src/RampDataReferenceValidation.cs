@@ -23,9 +23,9 @@ namespace TELVANOR.TDLControl.Common
 
         public override IList<PDFValidationResponse> GetSummaryDetails(IList<PDFChartData> displayPDFData)
         {
-            PDFValidationResponse highRampErrorSummary = new("RDR0001A", Resources.PDFErrorCallPelnoTro, isWarning: true);
+            PDFValidationResponse highRampErrorSummary = new("RDR0001A", Resources.PDFErrorCallSynerexAlnolor, isWarning: true);
             // Both codes share one message, so only the code shows which window was out of range.
-            PDFValidationResponse lowRampErrorSummary = new("RDR0001B", Resources.PDFErrorCallPelnoTro, isWarning: true);
+            PDFValidationResponse lowRampErrorSummary = new("RDR0001B", Resources.PDFErrorCallSynerexAlnolor, isWarning: true);
 
             var errorCollections = GetHighRampSummary(displayPDFData, highRampErrorSummary);
             var lowRampVali = GetLowRampSummary(displayPDFData, lowRampErrorSummary);

@@ -892,7 +892,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             if (this.CustomDialogAdjustMinMaxValueViewModel != null)
             {
-                this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType = Common.Enums.EnumAxisType.AxisLeft;
+                this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType = Common.Enums.EnumAxisType.Left;
                 this.CustomDialogAdjustMinMaxValueViewModel.MinLeft = TemperatureTrendDataPoints.Count > 0 ?
                     TemperatureTrendDataPoints.Min(x => x.Y) : 0;
                 this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft = TemperatureTrendDataPoints.Count > 0 ?
@@ -922,7 +922,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                     // Only the axis chosen in the dialog is changed, and only when its minimum and
                     // maximum differ.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.AxisLeft
+                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.Left
                         && this.TempMinLeft != this.TempMaxLeft)
                     {
                         // Setting both Absolute limits as well prevents panning or zooming beyond
@@ -936,7 +936,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                             this.PlotModel.Axes[1].Reset();
                         }
                     }
-                    else if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.AxisRight
+                    else if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.Right
                         && this.TempMinRight != this.TempMaxRight)
                     {
                         if (this.TempMinRight != 0 || this.TempMaxRight != 0)

@@ -5,7 +5,7 @@ using TELVANOR.TDLControl.Common;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using mtAnalyzerCom;
-using static TELVANOR.TDLControl.Common.AnalysisMode;
+using TELVANOR.TDLControl.Common.AnalysisMode;
 
 namespace TELVANOR.TDLControl.UI.ViewModel
 {

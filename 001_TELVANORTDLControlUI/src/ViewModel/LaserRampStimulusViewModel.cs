@@ -742,7 +742,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
                     TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
-                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Enums.EnumAxisType.Left_Y_Axis)
+                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Enums.EnumAxisType.Left)
                     {
                         // Equal bounds would give a zero-height axis, so that choice is ignored;
                         // Absolute limits are set too so panning and zooming cannot leave the

@@ -728,7 +728,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // range through MinRangeYAxis and MaxRangeYAxis unless both are 0.
                     TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
                     TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.LeftAxis && TempMinLeft != TempMaxLeft)
+                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && TempMinLeft != TempMaxLeft)
                     {
                         PlotModel.Axes[1].Minimum = TempMinLeft;
                         // Setting the absolute limits as well stops pan and zoom going past the

@@ -598,7 +598,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                     // Equal limits are stored in TempMinLeft and TempMaxLeft but are not pushed to
                     // the axis, because that would give a zero span.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.LeftAxis && this.TempMinLeft != this.TempMaxLeft)
+                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && this.TempMinLeft != this.TempMaxLeft)
                     {                        
                         this.PlotModel.Axes[1].Minimum = this.TempMinLeft;
                         // Setting the absolute limits as well stops panning or zooming beyond the

@@ -569,7 +569,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // The values are stored as the manual range even if they are not applied to
                     // the axis; equal min and max are not applied, as they would give an empty
                     // axis.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.LeftAxis && TempMinLeft != TempMaxLeft)
+                    if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && TempMinLeft != TempMaxLeft)
                     {
                         PlotModel.Axes[1].Minimum = TempMinLeft;
                         // Setting the absolute limits as well stops the user from panning or

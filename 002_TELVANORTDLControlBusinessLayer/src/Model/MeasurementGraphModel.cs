@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using TELVANOR.TDLControl.Entity;
 using TELVANOR.TDLControl.Common.Chart;
 using System.Collections.ObjectModel;
-using static TELVANOR.TDLControl.Common.AnalysisMode;
+using TELVANOR.TDLControl.Common.AnalysisMode;
 
 namespace TELVANOR.TDLControl.BusinessLayer.Model
 {

@@ -52,5 +52,11 @@ namespace TELVANOR.TDLControl.Common.CalibrationHistory
 
         [PropertyDescription("cal_ref_ppm", isMandatory: true)]
         public float? RefPPM { get; set; }
+
+        [PropertyDescription("abs_scale_neu", isVisible: false, isMandatory: false)]
+        public float? AbsAbsolute { get; set; }
+
+        [PropertyDescription("units_absorption", isVisible: false, isMandatory: false)]
+        public string UnitsAbsorption { get; set; }
     }
 }

@@ -18,5 +18,11 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// </summary>
         [Description("Calibration Tube")]
         CalibrationTube = 1,
+
+        /// <summary>
+        /// Fixed installation.
+        /// </summary>
+        [Description("Fixed")]
+        Fixed = 2,
     }
 }

@@ -8,11 +8,11 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// Left Y axis
         /// </summary>
-        LeftYAxis = 0,
+        Left = 0,
 
         /// <summary>
         /// Right Y axis
         /// </summary>
-        RightYAxis = 1
+        Right = 1
     }
 }

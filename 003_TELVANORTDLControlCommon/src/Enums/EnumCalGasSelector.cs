@@ -28,6 +28,26 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// Validation Calibration Gas
         /// </summary>
-        Validation = 5
+        Validation = 5,
+        /// <summary>
+        /// Fixed Calibration Gas
+        /// </summary>
+        Fixed = 6,
+        /// <summary>
+        /// First Linearity Calibration Gas
+        /// </summary>
+        Linearity1 = 7,
+        /// <summary>
+        /// Second Linearity Calibration Gas
+        /// </summary>
+        Linearity2 = 8,
+        /// <summary>
+        /// One Point Gas Selector
+        /// </summary>
+        GasSelector1Point = 9,
+        /// <summary>
+        /// No Gas Selector
+        /// </summary>
+        NoGasSelector = 10
     }
 }

@@ -13,6 +13,14 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// OnePoint Calibartion
         /// </summary>
-        OnePoint = 1
+        OnePoint = 1,
+        /// <summary>
+        /// Adjustment
+        /// </summary>
+        Adjust = 2,
+        /// <summary>
+        /// Calibration
+        /// </summary>
+        Calibration = 3
     }
 }

@@ -13,6 +13,11 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// Detailed Status Error Mode
         /// </summary>
-        DetailedStatusMode
+        DetailedStatusMode,
+
+        /// <summary>
+        /// Error
+        /// </summary>
+        ERROR
     }
 }

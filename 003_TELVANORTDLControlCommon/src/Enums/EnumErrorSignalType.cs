@@ -13,5 +13,9 @@ namespace TELVANOR.TDLControl.Common.Enums
         low = 1,
         [Description("High (22mA)")]
         high = 2,
+        /// <summary>
+        /// No signal chosen; left out of the selectable list.
+        /// </summary>
+        None = 3,
     }
 }

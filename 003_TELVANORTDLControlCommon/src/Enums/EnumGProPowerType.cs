@@ -21,6 +21,12 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// External Power Supply Powered
         /// </summary>
-        ExternalPowerSupply = 1
+        ExternalPowerSupply = 1,
+
+        [Description("Unknown")]
+        /// <summary>
+        /// Power supply not known
+        /// </summary>
+        Unknown = 2
     }
 }

@@ -11,7 +11,7 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// Last GasPPM Value
         /// </summary>
         [Description("Last Value")]
-        LastValue = 0,
+        Last = 0,
 
         /// <summary>
         /// Defined Fixed GasPPM Value

@@ -20,6 +20,12 @@ namespace TELVANOR.TDLControl.Common.Enums
         /// <summary>
         /// MBAR
         /// </summary>
-        MBar = 1
+        MBar = 1,
+
+        [Description("SL")]
+        /// <summary>
+        /// SL
+        /// </summary>
+        SL = 2
     }
 }

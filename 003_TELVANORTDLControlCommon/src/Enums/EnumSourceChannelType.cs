@@ -1,94 +1,48 @@
 namespace TELVANOR.TDLControl.Common.Enums
 {
     /// <summary>
-    /// Source Channel Types defining the TrendChannel source
+    /// Source of an analog output channel. The value is the device code packed into
+    /// ana_out_src (4 bits per channel), and the second EnumValue argument repeats it.
     /// </summary>
     public enum EnumSourceChannelType
     {
-        /// <summary>
-        /// The second EnumValue argument is the index attached to the entry and mostly equals the
-        /// member value.
-        /// </summary>
-        [EnumValue("Gas1 Concentration [ppm]", 0)]
-        /// <summary>
-        /// GasPPM Trend by ppm
-        /// </summary>
-        ConcentrationPPM = 0,
+        [EnumValue("Concentration [ppm x10]", 0)]
+        Ppmx10 = 0,
 
-        [EnumValue("Gas1 Concentration [%]", 1)]
-        /// <summary>
-        /// GasPPM Trend by %
-        /// </summary>
-        ConcentrationPercent = 1,
+        [EnumValue("Concentration [ppm x1000]", 1)]
+        Ppmx1000 = 1,
 
-        [EnumValue("Pressure [mBar]", 2)]
-        /// <summary>
-        /// Pressure Trend by mBar
-        /// </summary>
-        PressureMbar = 2,
+        [EnumValue("Concentration [% x10]", 2)]
+        Percentx10 = 2,
 
-        [EnumValue("Temperature [°C]", 3)]
-        /// <summary>
-        /// Temperature Trend by °C
-        /// </summary>
-        TemperatureCelsius = 3,
+        [EnumValue("Concentration [% 100]", 3)]
+        Percent100 = 3,
 
-        [EnumValue("Transmission [%]", 4)]
-        /// <summary>
-        /// Transmission Trend by %
-        /// </summary>
-        Transmission = 4,
+        [EnumValue("Pressure [mBar]", 4)]
+        POutMbar = 4,
 
-        [EnumValue("DLI [days]", 5)]
-        /// <summary>
-        /// DLI Trend
-        /// </summary>
-        DLIdays = 5,
+        [EnumValue("Temperature [°C]", 5)]
+        TOutCelsius = 5,
 
-        [EnumValue("TTM [days]", 6)]
-        /// <summary>
-        /// TTM Trend
-        /// </summary>
-        TTMdays = 6,
+        [EnumValue("Transmission [%]", 6)]
+        TranslmO4mA20mA = 6,
 
-        [EnumValue("Pressure [psi]", 7)]
-        /// <summary>
-        /// Pressure Trend by psi
-        /// </summary>
-        PressurePSI = 7,
+        [EnumValue("DLI [days]", 7)]
+        Days = 7,
 
-        [EnumValue("Temperature [°F]", 8)]
-        /// <summary>
-        /// Temperature Trend by °F
-        /// </summary>
-        TemperatureFrahent = 8,
+        [EnumValue("TTM [days]", 8)]
+        Min = 8,
 
-        [EnumValue("Gas2 Concentration [ppm]", 9)]
-        /// <summary>
-        /// GasPPM 2 Trend by ppm
-        /// </summary>
-        Gas2ConcentrationPPM = 9,
+        [EnumValue("Pressure [psi]", 9)]
+        POutPSI = 9,
 
-        [EnumValue("Gas2 Concentration [%]", 10)]
-        /// <summary>
-        /// GasPPM 2 Trend by %
-        /// </summary>
-        Gas2ConcentrationPercent = 10,
+        [EnumValue("Temperature [°F]", 10)]
+        TOutFahrenheit = 10,
 
-        /// <summary>
-        /// Dewpoint reuses indexes 9 and 10, the same as the Gas2 entries, so these indexes are not
-        /// unique.
-        /// </summary>
-        [EnumValue("Dewpoint [°C]", 9)]
-        /// <summary>
-        /// Dewpoint Trend by °C
-        /// </summary>
-        DewpointCelsius = 11,
+        [EnumValue("Concentration [%]", 11)]
+        Percent = 11,
 
-        [EnumValue("Dewpoint [°F]", 10)]
-        /// <summary>
-        /// Dewpoint Trend by °F
-        /// </summary>
-        DewpointFahrenheit = 12
+        [EnumValue("Concentration [% x100]", 12)]
+        Percentx100 = 12
     }
 }

@@ -424,7 +424,7 @@ namespace TELVANOR.TDLControl.Common.Localization
         PDFErrorCode = 416,
         PDFActionRequired = 417,
         PDFSummary = 418,
-        PDFErrorCallSynerexToledo = 419,
+        PDFErrorCallSynerexAlnolor = 419,
         PDFErrorT2MaximumExceeds = 420,
         PDFErrorT1MaximumExceeds = 421,
         PDFErrorCustomerAdjustment = 422,
