@@ -152,7 +152,7 @@ namespace TELVANOR.TDLControl.BusinessLayer.Model
         /// <summary>
         /// Firmware minor version
         /// </summary>
-        public int FirmwareMinorVersion => GetFirmwareVersionValueByIndex(2);
+        public int FirmwareMinorVersion => GetFirmwareVersionValueByIndex(1);
         /// <summary>
         /// True when the major version is 7 or higher; a missing or unparsable version gives 0, so
         /// this is false.
@@ -173,8 +173,8 @@ namespace TELVANOR.TDLControl.BusinessLayer.Model
             // A null or empty version gives 0 for every index.
             if (!string.IsNullOrEmpty(FirmwareVersion))
             {
-                // For example "7.1.12" splits into ["7","1","12"], so index 0 gives 7 and index 2
-                // gives 12; FirmwareMinorVersion reads index 2.
+                // For example "7.1.12" splits into ["7","1","12"], so index 0 gives 7, index 1
+                // gives 1 and index 2 gives 12.
                 var val = FirmwareVersion.Split('.');
 
                 // An index past the last part, for example 2 on "7.1", gives 0 rather than
