@@ -128,7 +128,7 @@ namespace mtAnalyzerCom
                 Mac = 0x020000000000UL | (ulong)b[0] << 24 | (ulong)b[1] << 16 | (ulong)b[2] << 8 | b[3],
                 Info = new TFIO_InfoPacket
                 {
-                    u32IpAddr = BitConverter.ToUInt32(b, 0), Version = "7.0.1", DeviceName = "TDL " + ip,
+                    u32IpAddr = BitConverter.ToUInt32(b, 0), Version = "7.1.0", DeviceName = "TDL " + ip,
                     SensorType = dual ? SensorTypes.SENSOR_DUAL_CO_CO2 : SensorTypes.SENSOR_SINGLE_O2_ppm,
                     Supports_PW_Protection = true, Supports_AnaOutCal = true,
                 },
