@@ -83,7 +83,8 @@ namespace TELVANOR.TDLControl.Tests
         {
             var run = Task.Run(() =>
             {
-                Assert.ThrowsAny<Exception>(() => FtpHelper.GetSysLog("127.0.0.1"));
+                // 127.0.0.2: the FTP tests' vsftpd answers on 127.0.0.1 only.
+                Assert.ThrowsAny<Exception>(() => FtpHelper.GetSysLog("127.0.0.2"));
                 Assert.False(SshHelper.ExecuteTDL3BatchFile("127.0.0.1", "in.tar.gz", "out.tdl3", 1));
                 Assert.False(SshHelper.SecondaryIPAddressChange("127.0.0.1", "10.0.0.5", "255.255.255.0"));
             });
