@@ -8,9 +8,7 @@ using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Localization;
 using TELVANOR.TDLControl.Common.PDF;
 using TELVANOR.TDLControl.DeviceLayer;
-using TELVANOR.TDLControl.UI.Helpers;
 using TELVANOR.TDLControl.UI.ViewModel;
-using TELVANOR.TDLControl.UI.Views;
 
 namespace TELVANOR.TDLControl.UI
 {

@@ -3951,7 +3951,7 @@ namespace TELVANOR.TDLControl.UI
         /// <param name="paramValue">The TDL parameter value.</param>
         /// <param name="isPermanent">Whether the value is written permanently.</param>
         /// <returns>True if the parameter was written.</returns>
-        public bool SetTDLParam_float(string paramName, ref float paramValue, bool isPermanent)
+        public bool SetTDLParam_float(string paramName, ref float paramValue, bool isPermanent = false)
         {
             // The wrapper takes the value by reference. What gets stored is the value after the
             // call, which may differ from what the caller passed.

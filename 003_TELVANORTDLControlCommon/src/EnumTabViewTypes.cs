@@ -68,6 +68,86 @@ namespace TELVANOR.TDLControl.Common
         /// <summary>
         /// the External output view
         /// </summary>
-        ExtOut = 12
+        ExtOut = 12,
+
+        /// <summary>
+        /// the tab of CalibrationHistoryViewModel
+        /// </summary>
+        CalibrationHistory = 13,
+
+        /// <summary>
+        /// the tab of FirmwareDiagnosticViewModel
+        /// </summary>
+        DIAGNOSTIC = 14,
+
+        /// <summary>
+        /// the tab of ExternalInGraphViewModel
+        /// </summary>
+        ExternalInGraph = 15,
+
+        /// <summary>
+        /// the tab of ExternalInMappingViewModel
+        /// </summary>
+        External_Analog_Out = 16,
+
+        /// <summary>
+        /// the tab of ExternalOutViewModel
+        /// </summary>
+        ExternalOut = 17,
+
+        /// <summary>
+        /// the tab of FactoryCalibrationViewModel
+        /// </summary>
+        FactoryCalibration = 18,
+
+        /// <summary>
+        /// the tab of FactoryAdjustmentViewModel and FactoryLocalLoggingViewModel
+        /// </summary>
+        TabView_FactoryAdjustment = 19,
+
+        /// <summary>
+        /// the tab of PeakDataViewModel
+        /// </summary>
+        PeakData = 20,
+
+        /// <summary>
+        /// the tab of RawDataTabGraphViewModel
+        /// </summary>
+        RawDataTab = 21,
+
+        /// <summary>
+        /// the tab of RawDataTabViewModel
+        /// </summary>
+        View_RawDataTab = 22,
+
+        /// <summary>
+        /// the tab of ScanParameterViewModel
+        /// </summary>
+        ViewScanParameters = 23,
+
+        /// <summary>
+        /// the tab of SpectralRangeViewModel
+        /// </summary>
+        SPECTRUM = 24,
+
+        /// <summary>
+        /// the tab of RawDataGraphViewModel
+        /// </summary>
+        RawLampMonitor = 25,
+
+        /// <summary>
+        /// the tab of LaserRampViewModel and LaserRampStimulusViewModel
+        /// </summary>
+        View_LaserRampStimulusTab = 26,
+
+        /// <summary>
+        /// the tab of RawResultDataViewModel
+        /// </summary>
+        RAWRESULTDATA_TABVIEW = 27,
+
+        /// <summary>
+        /// the tab of RawResultGraphViewModel
+        /// </summary>
+        RawResultGraph = 28
     }
 }

@@ -1,6 +1,5 @@
 using TELVANOR.TDLControl.UI.ViewModel;
 using OxyPlot.Axes;
-using OxyPlot.Wpf;
 using System;
 using System.Windows;
 using System.Windows.Controls;

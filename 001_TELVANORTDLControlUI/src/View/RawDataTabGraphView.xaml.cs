@@ -52,7 +52,7 @@ namespace TELVANOR.TDLControl.UI.View
 
         /// <summary>
         /// On a Y zoom, recomputes ten major steps over the visible span and passes the resulting
-        /// range to the view model; ZoomReset only clears the zoom flag.
+        /// range to the view model; Reset only clears the zoom flag.
         /// </summary>
         private void RawDataTabGraphView_YAxisChanged(object? sender, AxisChangedEventArgs e)
         {
@@ -106,7 +106,7 @@ namespace TELVANOR.TDLControl.UI.View
 
                             vm.IsInZoomingState = true;
                         }
-                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.ZoomReset)
+                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.Reset)
                         {
                             vm.CanResetZoomLevel = true;
                             vm.IsInZoomingState = false;
@@ -148,7 +148,7 @@ namespace TELVANOR.TDLControl.UI.View
 
                             vm.IsInZoomingState = true;
                         }
-                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.ZoomReset)
+                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.Reset)
                         {
                             vm.CanResetZoomLevel = true;
                             vm.IsInZoomingState = false;

@@ -88,7 +88,7 @@ namespace TELVANOR.TDLControl.UI.View
 
                             vm.IsInZoomingState = true;
                         }
-                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.ZoomReset)
+                        else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.Reset)
                         {
                             vm.CanResetZoomLevel = true;
                             vm.IsInZoomingState = false;

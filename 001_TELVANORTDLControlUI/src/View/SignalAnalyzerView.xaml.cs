@@ -1,8 +1,7 @@
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Charts;
-using TELVANOR.TDLControl.Common.UI.View;
-using TELVANOR.TDLControl.UI.Extension;
+using DevExpress.Xpf.Core;
 using TELVANOR.TDLControl.UI.ViewModel;
 using System;
 using System.Windows;

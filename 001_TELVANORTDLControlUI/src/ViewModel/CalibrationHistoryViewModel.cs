@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.Messaging;
 using TELVANOR.TDLControl.BusinessLayer;
+using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.CalibrationHistory;
 using TELVANOR.TDLControl.Common.Enums;
 using static mtAnalyzerCom.Proto;

@@ -2,8 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DevExpress.Xpf.Grid;
 using TELVANOR.TDLControl.BusinessLayer;
-using TELVANOR.TDLControl.BusinessLayer.Ini;
-using TELVANOR.TDLControl.BusinessLayer.Interface;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.DeviceLayer;
 using mtAnalyzerCom;

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Timers;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static TELVANOR.TDLControl.UI.Resources.Resources;
 
 namespace TELVANOR.TDLControl.UI.ViewModel
 {
@@ -176,8 +175,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             this.DeviceConnectedTimer.Start();
 
             this.DialogService = dialogService;
-            this.DialogService?.Register<CustomDialogYesNoViewModel, Views.CustomDialogYesNoView>();
-            this.DialogService?.Register<CustomDialogChangeIPAddressViewModel, Views.CustomDialogChangeIPAddressView>();
+            this.DialogService?.Register<CustomDialogYesNoViewModel, CustomDialogYesNoView>();
+            this.DialogService?.Register<CustomDialogChangeIPAddressViewModel, CustomDialogChangeIPAddressView>();
         }
 
         #region Device Info Properties
@@ -595,11 +594,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             if (!(this.CustomDialogueYesNoViewModel is null))
             {
-                this.CustomDialogueYesNoViewModel.UserMessage = MsgAutoSyncFailed;
+                this.CustomDialogueYesNoViewModel.UserMessage = Resources.MsgAutoSyncFailed;
                 this.CustomDialogueYesNoViewModel.CanShowYesButton = true;
                 this.CustomDialogueYesNoViewModel.CanShowNoButton = false;
-                this.CustomDialogueYesNoViewModel.YesButtonText = BtnSync;
-                this.CustomDialogueYesNoViewModel.NoButtonText = BtnCancel;
+                this.CustomDialogueYesNoViewModel.YesButtonText = Resources.BtnSync;
+                this.CustomDialogueYesNoViewModel.NoButtonText = Resources.BtnCancel;
                 this.CustomDialogueYesNoViewModel.YesButtonWidth = this.yesButtonWidth;
             }
         }
@@ -635,8 +634,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             // Fields are used directly because this runs from inside the lazy getter, where
             // reading the property again would recurse before it returns.
-            this.customDialogueYesNoViewModel.YesButtonText = BtnSync;
-            this.customDialogueYesNoViewModel.NoButtonText = BtnCancel;
+            this.customDialogueYesNoViewModel.YesButtonText = Resources.BtnSync;
+            this.customDialogueYesNoViewModel.NoButtonText = Resources.BtnCancel;
             this.customDialogueYesNoViewModel.YesButtonWidth = this.yesButtonWidth;
         }
         #endregion

@@ -898,32 +898,32 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     case EnumSourceChannelType.Ppmx10:
                     case EnumSourceChannelType.Ppmx1000:
-                        strLinearMapping = Resources.Resources.Ppm4mA;
+                        strLinearMapping = Resources.Ppm4mA;
                         break;
                     case EnumSourceChannelType.Percentx10:
                     case EnumSourceChannelType.Percent100:
-                        strLinearMapping = Resources.Resources.Percent4mA;
+                        strLinearMapping = Resources.Percent4mA;
                         break;
                     case EnumSourceChannelType.POutMbar:
-                        strLinearMapping = Resources.Resources.Mbar4mA;
+                        strLinearMapping = Resources.Mbar4mA;
                         break;
                     case EnumSourceChannelType.TOutCelsius:
-                        strLinearMapping = Resources.Resources.Celsius4mA;
+                        strLinearMapping = Resources.Celsius4mA;
                         break;
                     case EnumSourceChannelType.TranslmO4mA20mA:
-                        strLinearMapping = Resources.Resources.Transm4mA;
+                        strLinearMapping = Resources.Transm4mA;
                         break;
                     case EnumSourceChannelType.Days:
-                        strLinearMapping = Resources.Resources.Days4mA;
+                        strLinearMapping = Resources.Days4mA;
                         break;
                     case EnumSourceChannelType.Min:
-                        strLinearMapping = Resources.Resources.Days4mA;
+                        strLinearMapping = Resources.Days4mA;
                         break;
                     case EnumSourceChannelType.POutPSI:
-                        strLinearMapping = Resources.Resources.Psi4mA;
+                        strLinearMapping = Resources.Psi4mA;
                         break;
                     case EnumSourceChannelType.TOutFahrenheit:
-                        strLinearMapping = Resources.Resources.Fahr4mA;
+                        strLinearMapping = Resources.Fahr4mA;
                         break;
                 }
                 return strLinearMapping;
@@ -941,32 +941,32 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     case EnumSourceChannelType.Ppmx10:
                     case EnumSourceChannelType.Ppmx1000:
-                        strLinearMapping = Resources.Resources.Ppm20mA;
+                        strLinearMapping = Resources.Ppm20mA;
                         break;
                     case EnumSourceChannelType.Percentx10:
                     case EnumSourceChannelType.Percent100:
-                        strLinearMapping = Resources.Resources.Percent20mA;
+                        strLinearMapping = Resources.Percent20mA;
                         break;
                     case EnumSourceChannelType.POutMbar:
-                        strLinearMapping = Resources.Resources.Mbar20mA;
+                        strLinearMapping = Resources.Mbar20mA;
                         break;
                     case EnumSourceChannelType.TOutCelsius:
-                        strLinearMapping = Resources.Resources.Celsius20mA;
+                        strLinearMapping = Resources.Celsius20mA;
                         break;
                     case EnumSourceChannelType.TranslmO4mA20mA:
-                        strLinearMapping = Resources.Resources.Transm20mA;
+                        strLinearMapping = Resources.Transm20mA;
                         break;
                     case EnumSourceChannelType.Days:
-                        strLinearMapping = Resources.Resources.Days20mA;
+                        strLinearMapping = Resources.Days20mA;
                         break;
                     case EnumSourceChannelType.Min:
-                        strLinearMapping = Resources.Resources.Days20mA;
+                        strLinearMapping = Resources.Days20mA;
                         break;
                     case EnumSourceChannelType.POutPSI:
-                        strLinearMapping = Resources.Resources.Psi20mA;
+                        strLinearMapping = Resources.Psi20mA;
                         break;
                     case EnumSourceChannelType.TOutFahrenheit:
-                        strLinearMapping = Resources.Resources.Fahr20mA;
+                        strLinearMapping = Resources.Fahr20mA;
                         break;
                 }
                 return strLinearMapping;
@@ -984,32 +984,32 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     case EnumSourceChannelType.Ppmx10:
                     case EnumSourceChannelType.Ppmx1000:
-                        strLinearMapping = Resources.Resources.Ppm4mA;
+                        strLinearMapping = Resources.Ppm4mA;
                         break;
                     case EnumSourceChannelType.Percentx10:
                     case EnumSourceChannelType.Percent100:
-                        strLinearMapping = Resources.Resources.Percent4mA;
+                        strLinearMapping = Resources.Percent4mA;
                         break;
                     case EnumSourceChannelType.POutMbar:
-                        strLinearMapping = Resources.Resources.Mbar4mA;
+                        strLinearMapping = Resources.Mbar4mA;
                         break;
                     case EnumSourceChannelType.TOutCelsius:
-                        strLinearMapping = Resources.Resources.Celsius4mA;
+                        strLinearMapping = Resources.Celsius4mA;
                         break;
                     case EnumSourceChannelType.TranslmO4mA20mA:
-                        strLinearMapping = Resources.Resources.Transm4mA;
+                        strLinearMapping = Resources.Transm4mA;
                         break;
                     case EnumSourceChannelType.Days:
-                        strLinearMapping = Resources.Resources.Days4mA;
+                        strLinearMapping = Resources.Days4mA;
                         break;
                     case EnumSourceChannelType.Min:
-                        strLinearMapping = Resources.Resources.Days4mA;
+                        strLinearMapping = Resources.Days4mA;
                         break;
                     case EnumSourceChannelType.POutPSI:
-                        strLinearMapping = Resources.Resources.Psi4mA;
+                        strLinearMapping = Resources.Psi4mA;
                         break;
                     case EnumSourceChannelType.TOutFahrenheit:
-                        strLinearMapping = Resources.Resources.Fahr4mA;
+                        strLinearMapping = Resources.Fahr4mA;
                         break;
                 }
                 return strLinearMapping;
@@ -1027,32 +1027,32 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     case EnumSourceChannelType.Ppmx10:
                     case EnumSourceChannelType.Ppmx1000:
-                        strLinearMapping = Resources.Resources.Ppm20mA;
+                        strLinearMapping = Resources.Ppm20mA;
                         break;
                     case EnumSourceChannelType.Percentx10:
                     case EnumSourceChannelType.Percent100:
-                        strLinearMapping = Resources.Resources.Percent20mA;
+                        strLinearMapping = Resources.Percent20mA;
                         break;
                     case EnumSourceChannelType.POutMbar:
-                        strLinearMapping = Resources.Resources.Mbar20mA;
+                        strLinearMapping = Resources.Mbar20mA;
                         break;
                     case EnumSourceChannelType.TOutCelsius:
-                        strLinearMapping = Resources.Resources.Celsius20mA;
+                        strLinearMapping = Resources.Celsius20mA;
                         break;
                     case EnumSourceChannelType.TranslmO4mA20mA:
-                        strLinearMapping = Resources.Resources.Transm20mA;
+                        strLinearMapping = Resources.Transm20mA;
                         break;
                     case EnumSourceChannelType.Days:
-                        strLinearMapping = Resources.Resources.Days20mA;
+                        strLinearMapping = Resources.Days20mA;
                         break;
                     case EnumSourceChannelType.Min:
-                        strLinearMapping = Resources.Resources.Days20mA;
+                        strLinearMapping = Resources.Days20mA;
                         break;
                     case EnumSourceChannelType.POutPSI:
-                        strLinearMapping = Resources.Resources.Psi20mA;
+                        strLinearMapping = Resources.Psi20mA;
                         break;
                     case EnumSourceChannelType.TOutFahrenheit:
-                        strLinearMapping = Resources.Resources.Fahr20mA;
+                        strLinearMapping = Resources.Fahr20mA;
                         break;
                 }
                 return strLinearMapping;

@@ -10,7 +10,6 @@ using static mtAnalyzerCom.Proto;
 
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Utilities;
-using TELVANOR.TDLControl.UI.DataModel;
 using TELVANOR.TDLControl.UI.Messages;
 
 namespace TELVANOR.TDLControl.UI.ViewModel

@@ -36,6 +36,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// </summary>
         public bool CanRestoreButtonVisible => UI.Helper.WindowHelper.IsWindowMaximized(Resources.MtTdlInstallationHelper);
 
+        /// <summary>
+        /// The window title; WindowHelper finds the window by it.
+        /// </summary>
+        public string Title => Resources.MtTdlInstallationHelper;
+
         public ICommand MinimizeCommand { get; set; }
         public ICommand MaximizeCommand { get; set; }
         public ICommand CloseCommand { get; set; }

@@ -3,7 +3,6 @@ using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.RangeObservableCollection;
 using TELVANOR.TDLControl.UI.Messages;
 using TELVANOR.TDLControl.UI.ViewModel;
-using TELVANOR.TDLControl.UI.ViewModuleNavigation;
 using mtAnalyzerCom;
 using OxyPlot;
 using System;
@@ -742,7 +741,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
                     TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
-                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Enums.EnumAxisType.Left)
+                    if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.Left)
                     {
                         // Equal bounds would give a zero-height axis, so that choice is ignored;
                         // Absolute limits are set too so panning and zooming cannot leave the
@@ -820,7 +819,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             OnPropertyChanged(nameof(OriginalDutyCycle));
             OnPropertyChanged(nameof(HasDutyCycleValueChanged));
             OnPropertyChanged(nameof(LaserRampDataPoints));
-            OnPropertyChanged(nameof(ShowTitle));
+            OnPropertyChanged(nameof(IsInLaserRamp));
             OnPropertyChanged(nameof(TotalXAxisCount));
             OnPropertyChanged(nameof(MajorStepXAxis));
             OnPropertyChanged(nameof(MinRangeYAxis));

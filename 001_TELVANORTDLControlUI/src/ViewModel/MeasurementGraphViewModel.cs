@@ -12,6 +12,7 @@ using TELVANOR.TDLControl.Common.RangeObservableCollection;
 using TELVANOR.TDLControl.DeviceLayer;
 using TELVANOR.TDLControl.UI.Messages;
 using OxyPlot;
+using DataPoint = OxyPlot.DataPoint;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using System;
@@ -725,7 +726,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -737,7 +738,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
-                Logger.LogManager.WriteErrorInDebugMode("Start MeasurementGraphViewModel->Receive->ConnectEventArgs");
+                LogManager.WriteErrorInDebugMode("Start MeasurementGraphViewModel->Receive->ConnectEventArgs");
                 // Messages may arrive on a non-UI thread. Bound properties are changed on the
                 // dispatcher, and BeginInvoke returns before the work runs.
                 _ = App.Current.Dispatcher.BeginInvoke(() =>
@@ -752,11 +753,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     }
 
                 }, System.Array.Empty<object>());
-                Logger.LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->ConnectEventArgs");
+                LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->ConnectEventArgs");
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -768,17 +769,17 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
-                Logger.LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->Diagramm2EventArgs");
+                LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->Diagramm2EventArgs");
                 _ = App.Current.Dispatcher.BeginInvoke(() =>
                 {
                     this.SetMeasurementGraphData(args);
 
                 }, System.Array.Empty<object>());
-                Logger.LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->Diagramm2EventArgs");
+                LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->Diagramm2EventArgs");
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -790,7 +791,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
-                Logger.LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->RawdataEventArgs");
+                LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->RawdataEventArgs");
                 _ = App.Current.Dispatcher.BeginInvoke(() =>
                 {
                     if (this.ConnectionState)
@@ -799,11 +800,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     }
 
                 }, System.Array.Empty<object>());
-                Logger.LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->RawdataEventArgs");
+                LogManager.WriteErrorInDebugMode("End MeasurementGraphViewModel->Receive->RawdataEventArgs");
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -861,8 +862,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             this.OnPropertyChanged(nameof(this.SimulationDataPoints));
             this.OnPropertyChanged(nameof(this.PeakAnnotations));
             this.OnPropertyChanged(nameof(this.CoaddedScans));
-            this.OnPropertyChanged(nameof(this.AnalysisMode));
-            this.OnPropertyChanged(nameof(this.DetailedStatus));
+            this.OnPropertyChanged(nameof(MtAnalyzerComManager.AnalysisModeWithDetailedStatus));
             this.OnPropertyChanged(nameof(this.MajorStepXAxis));
             this.OnPropertyChanged(nameof(this.MajorStepYAxis));
             this.OnPropertyChanged(nameof(this.MinRangeYAxis));
@@ -900,7 +900,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -982,7 +982,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 
@@ -1135,7 +1135,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception exception)
             {
-                Logger.LogManager.WriteError(string.Empty, exception);
+                LogManager.WriteError(string.Empty, exception);
             }
         }
 

@@ -7,6 +7,7 @@ using TELVANOR.TDLControl.Common.RangeObservableCollection;
 using TELVANOR.TDLControl.UI.Helper;
 using mtAnalyzerCom;
 using OxyPlot;
+using DataPoint = OxyPlot.DataPoint;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -472,7 +473,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             try
             {
                 // Tab-separated header row, so the copied text pastes into spreadsheet columns.
-                string dataToCopy = Properties.Resources.WavelengthMeasurement + "\t" + Properties.Resources.AbsorptionMeasurement + "\n";
+                string dataToCopy = Resources.WavelengthMeasurement + "\t" + Resources.AbsorptionMeasurement + "\n";
 
                 CsvExport<DataPoint> csvExport = new CsvExport<DataPoint>(); ;
                 dataToCopy += csvExport.GetCsvString("\t", RawDataDataPoints, null, false);

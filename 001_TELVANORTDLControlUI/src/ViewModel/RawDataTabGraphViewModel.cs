@@ -11,6 +11,7 @@ using TELVANOR.TDLControl.UI.Helper;
 using TELVANOR.TDLControl.UI.Messages;
 using TELVANOR.TDLControl.UI.View;
 using OxyPlot;
+using DataPoint = OxyPlot.DataPoint;
 using System;
 using System.Collections.Generic;
 using System.Linq;

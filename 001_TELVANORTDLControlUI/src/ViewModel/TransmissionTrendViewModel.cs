@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Messaging;
-using TELVANOR.TDLControl.BusinessLayer.DAL;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Enums;
 using mtAnalyzerCom;
@@ -8,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using TDLControl.Common.DAL;
 using TELVANOR.TDLControl.UI.Helper;
 using System.Security.Policy;
 using System.Collections.Concurrent;

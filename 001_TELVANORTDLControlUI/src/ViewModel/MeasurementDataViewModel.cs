@@ -1,0 +1,59 @@
+using System;
+using CommunityToolkit.Mvvm.Messaging;
+using mtAnalyzerCom;
+
+namespace TELVANOR.TDLControl.UI.ViewModel
+{
+    /// <summary>
+    /// Live measurement values of the main window: the installation helper's measurement set,
+    /// which this view model fills from each environment event.
+    /// </summary>
+    [CLSCompliant(false)]
+    public class MeasurementDataViewModel : InstallationHelperDataViewModel, IRecipient<EnvEventArgs2>, IRecipient<ConnectEventArgs>
+    {
+        private MtAnalyzerComManager mtAnalyzerComManager;
+
+        private MtAnalyzerComManager Manager =>
+            mtAnalyzerComManager ??= App.Current.Services.GetService(typeof(MtAnalyzerComManager)) as MtAnalyzerComManager;
+
+        public MeasurementDataViewModel()
+        {
+            Messenger.Register<ConnectEventArgs>(this);
+        }
+
+        public bool ConnectionState => Manager?.ConnectionState == true;
+
+        /// <summary>
+        /// Stores the event's results in the manager, then refreshes the values.
+        /// </summary>
+        public new void Receive(EnvEventArgs2 message)
+        {
+            try
+            {
+                if (Manager != null)
+                {
+                    Manager.GetSensorType(out string gas1, out string gas2);
+                    Manager.MeasurementDataGas1Label = gas1;
+                    Manager.MeasurementDataGas2Label = gas2;
+                    Manager.MeasurementDataGas1Concentration = message.ResultParam.gas_ppm;
+                    Manager.MeasurementDataGas2Concentration = message.ResultParam.gas2_ppm;
+                    Manager.MeasurementDataTransmissionPercent = message.ResultParam.transmission;
+                    Manager.MeasurementDataSignalToNoiseRatio = message.ResultParam.sig2noise;
+                    Manager.MeasurementDataNoiseLevel = message.ResultParam.nsl;
+                    Manager.MeasurementDataTemperatureValue = message.ResultParam.Temperature_C;
+                    Manager.MeasurementDataPressureValue = message.ResultParam.Pressure_hPa;
+                }
+                base.Receive(message);
+            }
+            catch (Exception ex)
+            {
+                LogManager.WriteError(string.Empty, ex);
+            }
+        }
+
+        public void Receive(ConnectEventArgs message)
+        {
+            App.Current.Dispatcher.BeginInvoke(new Action(() => OnPropertyChanged(nameof(ConnectionState))));
+        }
+    }
+}
