@@ -1,7 +1,11 @@
-// Stand-in for OxyPlot.Wpf.Plot and OxyPlot.Wpf.LinearAxis from OxyPlot.Contrib.Wpf: a WPF element holding an
-// OxyPlot.Core PlotModel whose axes are the core axes of the XAML LinearAxis elements, in declaration order.
-// There is no renderer: the element draws nothing.
+// Stand-in for OxyPlot.Wpf.Plot, OxyPlot.Wpf.LinearAxis and OxyPlot.Wpf.LineSeries from OxyPlot.Contrib.Wpf: a WPF
+// element holding an OxyPlot.Core PlotModel whose axes and series are the core axes and series of the XAML
+// LinearAxis and LineSeries elements, in declaration order. Axes and series are logical children of the plot, so
+// they inherit its DataContext and their properties can be bound. There is no renderer: the element draws nothing.
+using System.Collections;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using OxyPlot.Axes;
@@ -19,12 +23,25 @@ namespace OxyPlot.Wpf
                 {
                     Model.Axes.Add(axis.InternalAxis);
                 }
+                Adopt(e);
+            };
+            Series.CollectionChanged += (s, e) =>
+            {
+                foreach (LineSeries series in e.NewItems ?? new object[0])
+                {
+                    Model.Series.Add(series.InternalSeries);
+                }
+                Adopt(e);
             };
         }
 
         public PlotModel Model { get; } = new PlotModel();
 
         public ObservableCollection<LinearAxis> Axes { get; } = new ObservableCollection<LinearAxis>();
+
+        public ObservableCollection<LineSeries> Series { get; } = new ObservableCollection<LineSeries>();
+
+        protected override IEnumerator LogicalChildren => Axes.Cast<object>().Concat(Series).GetEnumerator();
 
         public void InvalidatePlot(bool updateData = true) => Model.InvalidatePlot(updateData);
 
@@ -36,13 +53,32 @@ namespace OxyPlot.Wpf
             Model.ResetAllAxes();
             InvalidatePlot(false);
         }
+
+        private void Adopt(NotifyCollectionChangedEventArgs e)
+        {
+            foreach (object item in e.NewItems ?? new object[0])
+            {
+                AddLogicalChild(item);
+            }
+        }
     }
 
     /// <summary>
-    /// Holds a core OxyPlot.Axes.LinearAxis (the sender of its AxisChanged events); Position and Key set it.
+    /// Holds a core OxyPlot.Axes.LinearAxis (the sender of its AxisChanged events); the properties set it, and the
+    /// axis is visible while Visibility is Visible.
     /// </summary>
     public class LinearAxis : FrameworkElement
     {
+        public static readonly DependencyProperty MinimumProperty = Register(nameof(Minimum), double.NaN, (a, v) => a.Minimum = (double)v);
+
+        public static readonly DependencyProperty MaximumProperty = Register(nameof(Maximum), double.NaN, (a, v) => a.Maximum = (double)v);
+
+        public static readonly DependencyProperty MajorStepProperty = Register(nameof(MajorStep), double.NaN, (a, v) => a.MajorStep = (double)v);
+
+        public static readonly DependencyProperty TitleProperty = Register<string>(nameof(Title), null, (a, v) => a.Title = (string)v);
+
+        public static readonly DependencyProperty TickStyleProperty = Register(nameof(TickStyle), TickStyle.Outside, (a, v) => a.TickStyle = (TickStyle)v);
+
         internal OxyPlot.Axes.LinearAxis InternalAxis { get; } = new OxyPlot.Axes.LinearAxis();
 
         public AxisPosition Position
@@ -55,6 +91,95 @@ namespace OxyPlot.Wpf
         {
             get => InternalAxis.Key;
             set => InternalAxis.Key = value;
+        }
+
+        public double Minimum
+        {
+            get => (double)GetValue(MinimumProperty);
+            set => SetValue(MinimumProperty, value);
+        }
+
+        public double Maximum
+        {
+            get => (double)GetValue(MaximumProperty);
+            set => SetValue(MaximumProperty, value);
+        }
+
+        public double MajorStep
+        {
+            get => (double)GetValue(MajorStepProperty);
+            set => SetValue(MajorStepProperty, value);
+        }
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public TickStyle TickStyle
+        {
+            get => (TickStyle)GetValue(TickStyleProperty);
+            set => SetValue(TickStyleProperty, value);
+        }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == VisibilityProperty)
+            {
+                InternalAxis.IsAxisVisible = (Visibility)e.NewValue == Visibility.Visible;
+            }
+        }
+
+        private static DependencyProperty Register<T>(string name, T defaultValue, System.Action<OxyPlot.Axes.LinearAxis, object> apply)
+        {
+            return DependencyProperty.Register(name, typeof(T), typeof(LinearAxis),
+                new PropertyMetadata(defaultValue, (d, e) => apply(((LinearAxis)d).InternalAxis, e.NewValue)));
+        }
+    }
+
+    /// <summary>
+    /// Holds a core OxyPlot.Series.LineSeries: ItemsSource (DataPoint items), Title and YAxisKey set it, and the
+    /// series is visible while Visibility is Visible.
+    /// </summary>
+    public class LineSeries : FrameworkElement
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            nameof(ItemsSource), typeof(IEnumerable), typeof(LineSeries),
+            new PropertyMetadata(null, (d, e) => ((LineSeries)d).InternalSeries.ItemsSource = (IEnumerable)e.NewValue));
+
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(
+            nameof(Title), typeof(string), typeof(LineSeries),
+            new PropertyMetadata(null, (d, e) => ((LineSeries)d).InternalSeries.Title = (string)e.NewValue));
+
+        internal OxyPlot.Series.LineSeries InternalSeries { get; } = new OxyPlot.Series.LineSeries();
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public string YAxisKey
+        {
+            get => InternalSeries.YAxisKey;
+            set => InternalSeries.YAxisKey = value;
+        }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == VisibilityProperty)
+            {
+                InternalSeries.IsVisible = (Visibility)e.NewValue == Visibility.Visible;
+            }
         }
     }
 }

@@ -31,6 +31,8 @@ namespace TELVANOR.TDLControl.UI.View
                 this.Chart.Model.Axes[1].AxisChanged += ExternalInGraphView_YAxisChanged;
                 this.Chart.Model.Axes[2].AxisChanged += ExternalInGraphView_Y1AxisChanged;
 
+                // Initialize may reset the axes of the PlotModel, so it runs once the model is handed over.
+                ((ExternalInGraphViewModel)this.DataContext).Initialize();
             }
         }
 

@@ -26,6 +26,7 @@ namespace TELVANOR.TDLControl.UI.View
                 // copy. So changes it makes to series or axes show up in this chart.
                 this.DataContext = App.Current.Services.GetService(typeof(MeasurementGraphViewModel));
                 ((MeasurementGraphViewModel)this.DataContext).PlotModel = this.Chart.Model;
+                ((MeasurementGraphViewModel)this.DataContext).UpdatePeakAnnotation += MeasurementGraphView_UpdatePeakAnnotation;
                 // Axes are indexed in XAML declaration order: 0 is the bottom (X) axis and 1 is
                 // the left (Y) axis. Reordering the XAML axes would swap the handlers.
                 this.Chart.Model.Axes[0].AxisChanged += MeasurementGraphView_XAxisChanged;
@@ -37,6 +38,7 @@ namespace TELVANOR.TDLControl.UI.View
         {
             App.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
+                ((MeasurementGraphViewModel)this.DataContext).UpdatePeakAnnotation -= MeasurementGraphView_UpdatePeakAnnotation;
                 this.Chart.Model.Axes[0].AxisChanged -= MeasurementGraphView_XAxisChanged;
                 this.Chart.Model.Axes[1].AxisChanged -= MeasurementGraphView_YAxisChanged;
             }), null);

@@ -43,6 +43,9 @@ namespace TELVANOR.TDLControl.UI.View
                 Chart.Model.Axes[0].AxisChanged += PpmTrendView_XAxisChanged;
                 Chart.Model.Axes[1].AxisChanged += PpmTrendView_YAxisChanged;
                 Chart.Model.Axes[2].AxisChanged += PpmTrendView_Y1AxisChanged;
+
+                // Initialize may reset the axes of the PlotModel, so it runs once the model is handed over.
+                ((PpmTrendViewModel)this.DataContext).Initialize();
             }
         }
 

@@ -23,6 +23,7 @@ namespace TELVANOR.TDLControl.UI.View
                this.DataContext = App.Current.Services.GetService(typeof(RawDataGraphViewModel));
 
                ((RawDataGraphViewModel)this.DataContext).PlotModel = Chart.Model;
+               ((RawDataGraphViewModel)this.DataContext).UpdatePeakAnnotation += RawDataGraphView_UpdatePeakAnnotation;
 
                // Index 0 must be the X axis and index 1 the Y axis in the chart definition.
                Chart.Model.Axes[0].AxisChanged += RawDataGraphView_XAxisChanged;
@@ -35,6 +36,7 @@ namespace TELVANOR.TDLControl.UI.View
            // The finalizer thread cannot touch the chart, so unhooking runs on the UI dispatcher.
            App.Current.Dispatcher.BeginInvoke(() =>
            {
+               ((RawDataGraphViewModel)this.DataContext).UpdatePeakAnnotation -= RawDataGraphView_UpdatePeakAnnotation;
                Chart.Model.Axes[0].AxisChanged -= RawDataGraphView_XAxisChanged;
                Chart.Model.Axes[1].AxisChanged -= RawDataGraphView_YAxisChanged;
            });

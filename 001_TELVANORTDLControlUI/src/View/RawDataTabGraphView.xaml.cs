@@ -31,11 +31,14 @@ namespace TELVANOR.TDLControl.UI.View
                 // in the designer, where that container is not set up.
                 this.DataContext = App.Current.Services.GetService(typeof(RawDataTabGraphViewModel));
                 (this.DataContext as RawDataTabGraphViewModel).PlotModel = this.Chart.Model;
+                (this.DataContext as RawDataTabGraphViewModel).UpdatePeakAnnotation += this.RawDataTabGraphView_UpdatePeakAnnotation;
 
                 // Axes[0] is the bottom (X) axis and Axes[1] the left (Y) axis, in the order the
                 // XAML declares them; reordering the XAML swaps these handlers.
                 this.Chart.Model.Axes[0].AxisChanged += this.RawDataTabGraphView_XAxisChanged;
                 this.Chart.Model.Axes[1].AxisChanged += this.RawDataTabGraphView_YAxisChanged;
+
+                (this.DataContext as RawDataTabGraphViewModel).Initialize();
             }
         }
 
@@ -45,6 +48,7 @@ namespace TELVANOR.TDLControl.UI.View
             // dispatcher that owns the chart.
             App.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
+                (this.DataContext as RawDataTabGraphViewModel).UpdatePeakAnnotation -= this.RawDataTabGraphView_UpdatePeakAnnotation;
                 this.Chart.Model.Axes[0].AxisChanged -= this.RawDataTabGraphView_XAxisChanged;
                 this.Chart.Model.Axes[1].AxisChanged -= this.RawDataTabGraphView_YAxisChanged;
             }));

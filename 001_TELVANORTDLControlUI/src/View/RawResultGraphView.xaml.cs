@@ -29,6 +29,9 @@ namespace TELVANOR.TDLControl.UI.View
                 // Axes[0] is bottom (X), Axes[1] left (Y), in XAML order.
                 this.Chart.Model.Axes[0].AxisChanged += this.RawResultGraphView_XAxisChanged;
                 this.Chart.Model.Axes[1].AxisChanged += this.RawResultGraphView_YAxisChanged;
+
+                // Initialize may reset the axes of the PlotModel, so it runs once the model is handed over.
+                vm.Initialize();
             }
         }
 

@@ -28,6 +28,9 @@ namespace TELVANOR.TDLControl.UI.View
                 // match.
                 Chart.Model.Axes[0].AxisChanged += TransmissionTrendView_XAxisChanged;
                 Chart.Model.Axes[1].AxisChanged += TransmissionTrendView_YAxisChanged;
+
+                // Initialize may reset the axes of the PlotModel, so it runs once the model is handed over.
+                viewModel.Initialize();
             }
         }
 

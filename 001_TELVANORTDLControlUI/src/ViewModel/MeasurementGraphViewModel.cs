@@ -972,10 +972,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         }
 
                         this.PeakAnnotations.AddRange(peakAnnotations1);
-                        // Listeners are notified only after the full batch is added, so the view
-                        // redraws annotations once per frame.
-                        this.OnUpdatePeakAnnotation(new EventArgs());
                     }
+
+                    // Listeners are notified only after the full batch is added, so the view
+                    // redraws annotations once per frame, and a cleared list removes the markers.
+                    this.OnUpdatePeakAnnotation(new EventArgs());
                 }
 
                 this.NotifyAllPropertyChanged();

@@ -589,6 +589,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                 // Added in one range call so the view refreshes once rather than once per marker.
                 PeakAnnotations.AddRange(peakAnnotationsIList);
+                TempPeakAnnotations = peakAnnotationsIList;
             }
             catch (Exception err)
             {
@@ -686,8 +687,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     RawDataDataPoints.AddRange(TempRawDataDataPoints);
                 }
 
-                // Copied from TempPeakAnnotations, not from the markers built by
-                // SetRawDataGraphPeakData.
+                // Copied from TempPeakAnnotations, the last markers built by SetRawDataGraphPeakData.
                 PeakAnnotations = new RangeObservableCollection<PeakAnnotation>();
                 if (TempPeakAnnotations != null)
                 {

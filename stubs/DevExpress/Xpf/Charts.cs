@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Xpf.Charts (DevExpress WPF charts): the chart, diagram, pane, axis and series types
-// are plain elements that hold what they are given. Nothing is drawn on screen; ChartControl.ExportToImage
-// writes a simple JPEG (title, frame, one polyline per series, legend) to the path given.
+// are plain elements that hold what they are given; the diagram and its series are logical children of the chart, so
+// they inherit its DataContext and a series' DataSource can be bound. Nothing is drawn on screen;
+// ChartControl.ExportToImage writes a simple JPEG (title, frame, one polyline per series, legend) to the path given.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,7 +28,20 @@ namespace DevExpress.Xpf.Charts
     [ContentProperty("Diagram")]
     public class ChartControl : Control
     {
-        public Diagram Diagram { get; set; }
+        private Diagram diagram;
+
+        public Diagram Diagram
+        {
+            get => diagram;
+            set
+            {
+                RemoveLogicalChild(diagram);
+                diagram = value;
+                AddLogicalChild(value);
+            }
+        }
+
+        protected override IEnumerator LogicalChildren => new object[] { diagram }.Where(d => d != null).GetEnumerator();
 
         public Collection<Legend> Legends { get; } = new Collection<Legend>();
 
@@ -132,7 +146,20 @@ namespace DevExpress.Xpf.Charts
 
     public class XYDiagram2D : Diagram
     {
-        public Collection<Series> Series { get; } = new Collection<Series>();
+        public XYDiagram2D()
+        {
+            Series.CollectionChanged += (s, e) =>
+            {
+                foreach (object series in e.NewItems ?? new object[0])
+                {
+                    AddLogicalChild(series);
+                }
+            };
+        }
+
+        public ObservableCollection<Series> Series { get; } = new ObservableCollection<Series>();
+
+        protected override IEnumerator LogicalChildren => Series.GetEnumerator();
 
         public Collection<SecondaryAxisY2D> SecondaryAxesY { get; } = new Collection<SecondaryAxisY2D>();
 
@@ -241,10 +268,17 @@ namespace DevExpress.Xpf.Charts
     {
         public ScaleType ArgumentScaleType { get; set; }
 
+        public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
+            nameof(DataSource), typeof(object), typeof(SplineSeries2D));
+
         /// <summary>
         /// The items; each item's ArgumentDataMember and ValueDataMember properties give a point.
         /// </summary>
-        public object DataSource { get; set; }
+        public object DataSource
+        {
+            get => GetValue(DataSourceProperty);
+            set => SetValue(DataSourceProperty, value);
+        }
 
         public string ArgumentDataMember { get; set; }
 
