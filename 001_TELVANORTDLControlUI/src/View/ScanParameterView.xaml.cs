@@ -28,5 +28,10 @@ namespace TELVANOR.TDLControl.UI.View
             // the user can type the next setting directly.
             if (e.Source is SpinEdit && e.Key == Key.Return) ((SpinEdit)e.Source).MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
         }
+
+        // While the T-Laser set editor has focus, diagnostic events do not overwrite the value being typed.
+        private void TLaserSet_GotFocus(object sender, System.Windows.RoutedEventArgs e) => (DataContext as ScanParameterViewModel)?.TLaserSetGotFocusCommand.Execute(null);
+
+        private void TLaserSet_LostFocus(object sender, System.Windows.RoutedEventArgs e) => (DataContext as ScanParameterViewModel)?.TLaserSetLostFocusCommand.Execute(null);
     }
 }
