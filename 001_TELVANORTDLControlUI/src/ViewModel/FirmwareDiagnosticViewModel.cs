@@ -725,14 +725,6 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 			}
 		}
 
-		/// <summary>
-		/// The base sets the user flags without notifying; the view hides the expert values by IsNormalUser.
-		/// </summary>
-		protected override void UserModeChanged(UserModeChangedMessage message)
-		{
-			this.OnPropertyChanged(nameof(this.IsNormalUser));
-		}
-
 		public void Receive(EnvEventArgs2 args)
 		{
 			try
