@@ -1,4 +1,6 @@
+using DevExpress.Xpf.Core;
 using TELVANOR.TDLControl.UI.ViewModel;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace TELVANOR.TDLControl.UI.View
@@ -17,6 +19,26 @@ namespace TELVANOR.TDLControl.UI.View
             InitializeComponent();
             // Unlike the sibling views, this resolves the view model in the designer too.
             this.DataContext = App.Current.Services.GetService(typeof(RawDataTabViewModel));
+        }
+
+        /// <summary>
+        /// The nested tabs report their selection to the tab section's view model like the outer tabs do, so the
+        /// graph, scan-parameter and spectral-range view models see their own tab type.
+        /// </summary>
+        private void RawDataTabs_TabSelectionChanged(object sender, TabControlSelectionChangedEventArgs e)
+        {
+            (App.Current.Services.GetService(typeof(TabSelectionViewModel)) as TabSelectionViewModel)?.TabSelectionChangedCommand.Execute(e);
+        }
+
+        /// <summary>
+        /// Coming back to the raw data tab re-reports the nested tab shown, whose view model gates on its own type.
+        /// </summary>
+        private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue && RawDataTabs.SelectedItem != null)
+            {
+                RawDataTabs_TabSelectionChanged(RawDataTabs, new TabControlSelectionChangedEventArgs(RawDataTabs.SelectedItem));
+            }
         }
 
     }

@@ -833,6 +833,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             OnPropertyChanged("EGasCalStatus");
             OnPropertyChanged("CanShowEGasCalStatus");
             OnPropertyChanged("AllowEGasCalibration");
+            OnPropertyChanged("SupportsAnalogOutCalibration");
         }
         /// <summary>
         /// Loads the default data.

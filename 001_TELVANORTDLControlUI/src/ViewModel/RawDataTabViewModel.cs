@@ -72,8 +72,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
         public void Receive(EnvEventArgs2 message)
         {
-            // Only the visible tab or a diagnostic-file run needs the busy state re-read.
-            if (SelectedTabViewType == EnumTabViewTypes.View_RawDataTab || App.CreatingDiagnosticFile)
+            // Only the visible tab (or one of its nested parts) or a diagnostic-file run needs the busy state re-read.
+            if (SelectedTabViewType == EnumTabViewTypes.View_RawDataTab || SelectedTabViewType == EnumTabViewTypes.RawDataTab
+                || SelectedTabViewType == EnumTabViewTypes.ViewScanParameters || App.CreatingDiagnosticFile)
             {
                 OnPropertyChanged(nameof(IsBusy));
             }
