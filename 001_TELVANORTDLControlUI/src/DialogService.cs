@@ -38,9 +38,12 @@ namespace TELVANOR.TDLControl.UI
                     where TViewModel : IDialogRequestClose
                     where TView : IDialog
         {
-            // A second registration for the same view model type throws rather than replacing the
-            // first.
-            if (Mappings.ContainsKey(typeof(TViewModel)))
+            // Registering the same pair again does nothing, so each place that shows a dialog may
+            // register it; another view for the same view model type throws rather than replacing
+            // the first.
+            if (Mappings.TryGetValue(typeof(TViewModel), out Type mapped) && mapped == typeof(TView))
+                return;
+            if (mapped != null)
                 throw new ArgumentException(string.Format("Type {0} is already mapped with type {1}", typeof(TViewModel), typeof(TView)));
 
             Mappings.Add(typeof(TViewModel), typeof(TView));

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using OxyPlot;
 using TELVANOR.TDLControl.Common;
+using TELVANOR.TDLControl.Common.Enums;
 using TELVANOR.TDLControl.Common.Localization;
 using TELVANOR.TDLControl.Common.PDF.EventArgs;
 using TELVANOR.TDLControl.Common.RangeObservableCollection;
@@ -124,6 +125,18 @@ namespace TELVANOR.TDLControl.Tests
 
             Assert.Equal(expected, converted[0].Y, expected * 1e-3);
             Assert.Equal(10_000, back[0].Y, 1);
+        }
+
+        [Fact]
+        public void ExternalInTrendsConvertToTheUnitTheDeviceCodeNames()
+        {
+            var points = new RangeObservableCollection<DataPoint>();
+            points.AddRange(new[] { new DataPoint(1, 100), new DataPoint(2, 1013.25) });
+
+            var fahrenheit = TemperatureConverter.ConvertTemperatureTrendDataPoints(points, (int)EnumTemperatureType.Celsius, (int)EnumTemperatureType.Fahrenheit);
+            var psi = PressureConverter.ConvertPressureTrendDataPoints(points, (int)EnumPressureType.MBar, (int)EnumPressureType.PSI);
+
+            Assert.Equal((212, 14.696), (Math.Round(fahrenheit[0].Y, 3), Math.Round(psi[1].Y, 3)));
         }
 
         [Fact]

@@ -501,10 +501,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {
                 if (args.EnumTabViewType== EnumTabViewTypes.Calibration)
                 {
-                    // Deferred so the refresh and the device read of the hold state run on the UI
-                    // thread each time the calibration tab is shown.
+                    // Deferred so the refresh and the device reads of the eGas status (which the
+                    // factory tab may have changed) and of the hold state run on the UI thread each
+                    // time the calibration tab is shown.
                     App.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        GetEGasCalStatus();
                         NotifyAllPropertyChanged();
                         GetAnalogOutHolder();
                     }));

@@ -26,6 +26,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             CloseCommand = new RelayCommand(OnClose);
             ApplyCommand = new RelayCommand(ApplyAxisRange);
+
+            // Every chart that shows this dialog resolves it first, so registering here does not
+            // depend on which chart was built first.
+            dialogService?.Register<CustomDialogAdjustMinMaxValueViewModel, CustomDialogAdjustMinMaxValueView>();
         }
 
         public string UserMessage

@@ -66,6 +66,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         private string fileName = string.Empty;
 
         /// <summary>
+        /// Set when the upload stopped because this build holds no device password or archive.
+        /// </summary>
+        private NotSupportedException transferFailure;
+
+        /// <summary>
         /// TDLThreeViewModel constructor
         /// </summary>
         public CustomDialogTDLThreeViewModel()
@@ -200,6 +205,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         private bool TransferBatchFileToTDL(string connectIP)
         {
             Stream fileStream = null;
+            this.transferFailure = null;
             try
             {
                 // The script is uploaded to the FTP root under a fixed name. The same name is
@@ -245,6 +251,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // Any failure in building the request, reading the resource or uploading is
                 // logged, and the method returns false.
                 App.Current.ServiceManager.LogMgr.WriteError(string.Empty, ex);
+                this.transferFailure = ex as NotSupportedException;
                 if (fileStream != null)
                 {
                     fileStream.Close();
@@ -336,8 +343,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
                 else
                 {
-                    // This message is set only when the upload fails.
-                    this.UserMessage = Resources.TDL3RunFailed;
+                    // This message is set only when the upload fails; a missing hidden resource is
+                    // named as the reason.
+                    this.UserMessage = this.transferFailure == null
+                        ? Resources.TDL3RunFailed
+                        : Resources.TDL3RunFailed + ": " + this.transferFailure.Message;
                 }
             }
         }

@@ -25,6 +25,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             UserMessage = Resources.MsgAutoSyncDateTime;
             YesButtonText = Resources.BtnYes;
             NoButtonText = Resources.BtnNo;
+
+            // Every view model that shows this dialog resolves it first, so registering here
+            // does not depend on which of them was built first.
+            dialogService?.Register<CustomDialogYesNoViewModel, CustomDialogYesNoView>();
         }
 
         public string UserMessage

@@ -232,5 +232,14 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             IsPasswordButtonPressed = !isPasswordButtonPressed;
         }
+
+        /// <summary>
+        /// Closing through the window frame frees the dialog for the next opening, as OK and
+        /// Cancel do.
+        /// </summary>
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs eventArgs)
+        {
+            IsWindowOpened = false;
+        }
     }
 }

@@ -515,6 +515,13 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // selected active interface nothing happens and ConnectionState stays as it was.
                 if (!this.CanSetIPAddressManually && !(this.MtAnalyzerComManager is null))
                 {
+                    // An emptied selection (the analyzer left the list) ends the connection.
+                    if (string.IsNullOrEmpty(this.DeviceTypeAndIpAddress))
+                    {
+                        this.DisconnectDevice();
+                        return;
+                    }
+
                     TDLInterface[] startedInterface = this.MtAnalyzerComManager.GetActiveInterfaceList();
                     if (startedInterface.FirstOrDefault(x => x.m_isSelected) != null)
                     {

@@ -1,6 +1,13 @@
 using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 using CommunityToolkit.Mvvm.Messaging;
 using mtAnalyzerCom;
+using TELVANOR.TDLControl.Common.AnalysisMode;
+using TELVANOR.TDLControl.Common.Enums;
+using TELVANOR.TDLControl.UI.Messages;
 
 namespace TELVANOR.TDLControl.UI.ViewModel
 {
@@ -42,12 +49,41 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     Manager.MeasurementDataNoiseLevel = message.ResultParam.nsl;
                     Manager.MeasurementDataTemperatureValue = message.ResultParam.Temperature_C;
                     Manager.MeasurementDataPressureValue = message.ResultParam.Pressure_hPa;
+                    SetAnalysisModeWithDetailedStatus(message);
                 }
                 base.Receive(message);
             }
             catch (Exception ex)
             {
                 LogManager.WriteError(string.Empty, ex);
+            }
+        }
+
+        /// <summary>
+        /// The analysis mode, then one entry per detailed status bit, by their descriptions. The
+        /// ERROR and HIGH SENSITIVITY modes are errors, which block calibration, so the
+        /// calibration tool is told when that changes.
+        /// </summary>
+        private void SetAnalysisModeWithDetailedStatus(EnvEventArgs2 message)
+        {
+            string Text(Enum value) => value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
+
+            var mode = (EnumAnalysisMode)message.ResultParam.analysismode;
+            bool isError = mode == EnumAnalysisMode.Error || mode == EnumAnalysisMode.HighSensitivityMode;
+            var status = new ObservableCollection<DisplayErrorMode> { new DisplayErrorMode(isError ? EnumErrorMode.ERROR : EnumErrorMode.AnalysisMode, Text(mode)) };
+            foreach (EnumDetailedStatus bit in Enum.GetValues(typeof(EnumDetailedStatus)))
+            {
+                if ((message.DetailedStatus & (uint)bit) != 0)
+                {
+                    status.Add(new DisplayErrorMode(EnumErrorMode.DetailedStatusMode, Text(bit)));
+                }
+            }
+
+            bool wasError = Manager.AnalysisModeWithDetailedStatus?.Any(x => x.EnumErrorMode == EnumErrorMode.ERROR) == true;
+            Manager.AnalysisModeWithDetailedStatus = status;
+            if (wasError != isError)
+            {
+                Messenger.Send(new CallibrationToolEnableMessage());
             }
         }
 

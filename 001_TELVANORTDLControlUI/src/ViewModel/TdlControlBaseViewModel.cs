@@ -18,6 +18,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
     public abstract class TdlControlBaseViewModel : ObservableRecipient, IDisposable
     {
         private bool isBusy;
+        private bool isNormalUser = true;
+        private bool isExpertUser;
+        private bool isServiceUser;
 
         protected TdlControlBaseViewModel()
         {
@@ -54,11 +57,26 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// </summary>
         protected bool IsTabOpenedFirstTime { get; set; } = true;
 
-        public bool IsNormalUser { get; set; } = true;
+        /// <summary>
+        /// The user mode flags notify, so views bound to them follow a mode change.
+        /// </summary>
+        public bool IsNormalUser
+        {
+            get => isNormalUser;
+            set => SetProperty(ref isNormalUser, value);
+        }
 
-        public bool IsExpertUser { get; set; }
+        public bool IsExpertUser
+        {
+            get => isExpertUser;
+            set => SetProperty(ref isExpertUser, value);
+        }
 
-        public bool IsServiceUser { get; set; }
+        public bool IsServiceUser
+        {
+            get => isServiceUser;
+            set => SetProperty(ref isServiceUser, value);
+        }
 
         public virtual bool IsBusy
         {
