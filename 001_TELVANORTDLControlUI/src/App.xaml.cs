@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Threading;
 using System.Windows;
+using System.Windows.Controls;
 using Microsoft.Extensions.DependencyInjection;
 using TELVANOR.TDLControl.BusinessLayer;
 using TELVANOR.TDLControl.Common;
@@ -51,7 +52,23 @@ namespace TELVANOR.TDLControl.UI
                        MessageBoxImage.Information);
 
                 // Only this new copy exits; the copy that already owns the mutex keeps running.
+                // Without a start page it opens no main window while shutting down.
+                StartupUri = null;
                 Current.Shutdown();
+                return;
+            }
+
+            // Each view and window whose own DataContext is a view model reports its Loaded event to
+            // that view model's LoadedCommand (OnLoaded).
+            EventManager.RegisterClassHandler(typeof(FrameworkElement), FrameworkElement.LoadedEvent, new RoutedEventHandler(OnViewLoaded));
+        }
+
+        private static void OnViewLoaded(object sender, RoutedEventArgs e)
+        {
+            if ((sender is UserControl || sender is Window) && sender is FrameworkElement view
+                && view.ReadLocalValue(FrameworkElement.DataContextProperty) is TdlControlBaseViewModel viewModel)
+            {
+                viewModel.LoadedCommand.Execute(null);
             }
         }
 
@@ -93,8 +110,16 @@ namespace TELVANOR.TDLControl.UI
             // The factory runs on the first resolve, and that result is kept as the singleton.
             // Nothing may resolve Window before MainWindow is assigned.
             collection.AddSingleton<Window>(window => Application.Current.MainWindow);
-            collection.AddSingleton<IDialogService, DialogService>();
-            collection.AddSingleton<MtAnalyzerComWrapper>();
+            // Dialogs that are shown but registered by no view model are mapped when the service is made.
+            collection.AddSingleton<IDialogService>(provider =>
+            {
+                var dialogService = new DialogService(provider.GetService<Window>());
+                dialogService.Register<CustomDialogueChangePasswordViewModel, CustomDialogueChangePasswordView>();
+                dialogService.Register<AboutViewModel, AboutView>();
+                return dialogService;
+            });
+            // The wrapper is a process-wide singleton; a second one would open a second device connection.
+            collection.AddSingleton(provider => MtAnalyzerComWrapper.Create());
             collection.AddSingleton<MainWindowViewModel>();
             collection.AddSingleton<MtAnalyzerComSimulatorViewModel>();
             collection.AddSingleton<TitleBarViewModel>();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using TELVANOR.TDLControl.UI.ViewModel;
 
 namespace TELVANOR.TDLControl.UI
 {
@@ -79,6 +80,7 @@ namespace TELVANOR.TDLControl.UI
             // Must be attached before ShowDialog, which blocks until the window closes.
             viewModel.CloseRequested += handler;
             dialog.DataContext = viewModel;
+            HandOnClosing(dialog, viewModel);
             // The owner must be set before showing, so the dialog stays above its parent.
             dialog.Owner = Owner;
 
@@ -103,9 +105,21 @@ namespace TELVANOR.TDLControl.UI
 
             // No owner and no close request handling; the view model cannot close this window.
             dialog.DataContext = viewModel;
+            HandOnClosing(dialog, viewModel);
             // Returns at once, without waiting for the window to close.
             dialog.Show();
         }
         #endregion
+
+        /// <summary>
+        /// The window's Closing event goes to the view model's ClosingCommand (OnClosing).
+        /// </summary>
+        private static void HandOnClosing(IDialog dialog, object viewModel)
+        {
+            if (dialog is Window window && viewModel is TdlControlBaseViewModel baseViewModel)
+            {
+                window.Closing += (sender, e) => baseViewModel.ClosingCommand.Execute(e);
+            }
+        }
     }
 }

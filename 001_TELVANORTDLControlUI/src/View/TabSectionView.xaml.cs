@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using DevExpress.Mvvm.POCO;
+using DevExpress.Xpf.Core;
 using TELVANOR.TDLControl.UI.ViewModel;
 
 namespace TELVANOR.TDLControl.UI.View
@@ -16,6 +17,23 @@ namespace TELVANOR.TDLControl.UI.View
             {
                 // The tab view binds to TabSelectionViewModel, whose name differs from the view's.
                 this.DataContext = App.Current.Services.GetService(typeof(TabSelectionViewModel));
+            }
+        }
+
+        /// <summary>
+        /// Every tab control, nested ones included, hands its selection to TabSelectionChangedCommand.
+        /// An outer tab that holds a nested tab control shows that control's selected tab, which is
+        /// handed on after the outer one, so the shown part's view model is the selected one.
+        /// </summary>
+        private void TabControl_TabSelectionChanged(object sender, TabControlSelectionChangedEventArgs e)
+        {
+            if (DataContext is TabSelectionViewModel viewModel)
+            {
+                viewModel.TabSelectionChangedCommand.Execute(e);
+                if ((e.NewSelectedItem as DXTabItem)?.Content is UserControl { Content: DXTabControl nested } && nested.SelectedItem != null)
+                {
+                    viewModel.TabSelectionChangedCommand.Execute(new TabControlSelectionChangedEventArgs(nested.SelectedItem));
+                }
             }
         }
     }

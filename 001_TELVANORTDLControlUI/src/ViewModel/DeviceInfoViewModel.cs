@@ -383,6 +383,14 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         #region Method
 
         /// <summary>
+        /// The first read of the analyzer list; the timer re-reads it every 20 seconds after that.
+        /// </summary>
+        protected override void OnLoaded()
+        {
+            this.AvailableDeviceList = this.MtAnalyzerComManager?.GetTargetInfoList();
+        }
+
+        /// <summary>
         /// Communicate with recipient.
         /// </summary>
         /// <param name="message"></param>
