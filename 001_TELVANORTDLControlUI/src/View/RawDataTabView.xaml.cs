@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Core;
 using TELVANOR.TDLControl.UI.ViewModel;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace TELVANOR.TDLControl.UI.View
@@ -23,22 +22,12 @@ namespace TELVANOR.TDLControl.UI.View
 
         /// <summary>
         /// The nested tabs report their selection to the tab section's view model like the outer tabs do, so the
-        /// graph, scan-parameter and spectral-range view models see their own tab type.
+        /// graph, scan-parameter and spectral-range view models see their own tab type; the tab section
+        /// re-reports the shown one when the raw data tab is selected again.
         /// </summary>
         private void RawDataTabs_TabSelectionChanged(object sender, TabControlSelectionChangedEventArgs e)
         {
             (App.Current.Services.GetService(typeof(TabSelectionViewModel)) as TabSelectionViewModel)?.TabSelectionChangedCommand.Execute(e);
-        }
-
-        /// <summary>
-        /// Coming back to the raw data tab re-reports the nested tab shown, whose view model gates on its own type.
-        /// </summary>
-        private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if ((bool)e.NewValue && RawDataTabs.SelectedItem != null)
-            {
-                RawDataTabs_TabSelectionChanged(RawDataTabs, new TabControlSelectionChangedEventArgs(RawDataTabs.SelectedItem));
-            }
         }
 
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Controls;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Core;
@@ -22,7 +23,8 @@ namespace TELVANOR.TDLControl.UI.View
 
         /// <summary>
         /// Every tab control, nested ones included, hands its selection to TabSelectionChangedCommand.
-        /// An outer tab that holds a nested tab control shows that control's selected tab, which is
+        /// An outer tab whose view holds a nested tab control (directly or in its panel) shows that
+        /// control's selected tab, which is
         /// handed on after the outer one, so the shown part's view model is the selected one.
         /// </summary>
         private void TabControl_TabSelectionChanged(object sender, TabControlSelectionChangedEventArgs e)
@@ -30,7 +32,8 @@ namespace TELVANOR.TDLControl.UI.View
             if (DataContext is TabSelectionViewModel viewModel)
             {
                 viewModel.TabSelectionChangedCommand.Execute(e);
-                if ((e.NewSelectedItem as DXTabItem)?.Content is UserControl { Content: DXTabControl nested } && nested.SelectedItem != null)
+                var content = ((e.NewSelectedItem as DXTabItem)?.Content as UserControl)?.Content;
+                if ((content as DXTabControl ?? (content as Panel)?.Children.OfType<DXTabControl>().FirstOrDefault()) is DXTabControl nested && nested.SelectedItem != null)
                 {
                     viewModel.TabSelectionChangedCommand.Execute(new TabControlSelectionChangedEventArgs(nested.SelectedItem));
                 }

@@ -10,6 +10,7 @@ using TELVANOR.TDLControl.DeviceLayer;
 using TELVANOR.TDLControl.Entity.DiagnosticExport;
 using TELVANOR.TDLControl.UI.Messages;
 using System;
+using System.Windows;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Controls;
@@ -184,6 +185,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     if (dxtabitem != null)
                     {
                         DXTabControl tabControl = (DXTabControl)dxtabitem.Owner;
+                        // A screen's parts sit in a nested tab control; stepping through the screens
+                        // (diagnostic package) goes through the outermost one.
+                        for (var parent = LogicalTreeHelper.GetParent(tabControl); parent != null; parent = LogicalTreeHelper.GetParent(parent))
+                        {
+                            tabControl = parent as DXTabControl ?? tabControl;
+                        }
                         DXTabControl = tabControl;
                         var tabHeader = dxtabitem.Header?.ToString().Replace(" ", "");
                         if (Enum.IsDefined(typeof(EnumTabViewTypes), tabHeader))
