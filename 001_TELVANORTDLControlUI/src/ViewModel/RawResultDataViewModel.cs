@@ -291,6 +291,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {
                 if (MtAnalyzerComManager != null && MtAnalyzerComManager.HasAnalogOut != value)
                 {
+                    // Like the delays: the switch writes has_analog_out to the device, not a value read from it.
+                    if (!IsReadInProgress)
+                    {
+                        MtAnalyzerComManager.SetTDLParam_bool(Constants.HasAnalogOutParamName, ref value, false);
+                        MtAnalyzerComManager.DeviceMetaData.HasAnalogOut = value;
+                    }
                     MtAnalyzerComManager.HasAnalogOut = value;
                 }
                 // The notification is raised even when the value is unchanged or the manager is
