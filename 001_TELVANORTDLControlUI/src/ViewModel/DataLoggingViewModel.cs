@@ -364,6 +364,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         LogDateItems.Insert(0, Date);
                     }
                 }
+                // First entry: the whole log, which FilterLogFileContent shows for "Show All".
+                LogDateItems.Insert(0, "Show All");
             }
             catch (Exception ex)
             {
