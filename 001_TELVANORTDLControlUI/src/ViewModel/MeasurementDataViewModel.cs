@@ -1,12 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Linq;
-using System.Reflection;
 using CommunityToolkit.Mvvm.Messaging;
 using mtAnalyzerCom;
 using TELVANOR.TDLControl.Common.AnalysisMode;
 using TELVANOR.TDLControl.Common.Enums;
+using TELVANOR.TDLControl.Common.Utilities;
 using TELVANOR.TDLControl.UI.Messages;
 
 namespace TELVANOR.TDLControl.UI.ViewModel
@@ -66,16 +65,14 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// </summary>
         private void SetAnalysisModeWithDetailedStatus(EnvEventArgs2 message)
         {
-            string Text(Enum value) => value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
-
             var mode = (EnumAnalysisMode)message.ResultParam.analysismode;
             bool isError = mode == EnumAnalysisMode.Error || mode == EnumAnalysisMode.HighSensitivityMode;
-            var status = new ObservableCollection<DisplayErrorMode> { new DisplayErrorMode(isError ? EnumErrorMode.ERROR : EnumErrorMode.AnalysisMode, Text(mode)) };
+            var status = new ObservableCollection<DisplayErrorMode> { new DisplayErrorMode(isError ? EnumErrorMode.ERROR : EnumErrorMode.AnalysisMode, mode.GetDescription()) };
             foreach (EnumDetailedStatus bit in Enum.GetValues(typeof(EnumDetailedStatus)))
             {
                 if ((message.DetailedStatus & (uint)bit) != 0)
                 {
-                    status.Add(new DisplayErrorMode(EnumErrorMode.DetailedStatusMode, Text(bit)));
+                    status.Add(new DisplayErrorMode(EnumErrorMode.DetailedStatusMode, bit.GetDescription()));
                 }
             }
 
