@@ -38,9 +38,6 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {
                 if (Manager != null)
                 {
-                    Manager.GetSensorType(out string gas1, out string gas2);
-                    Manager.MeasurementDataGas1Label = gas1;
-                    Manager.MeasurementDataGas2Label = gas2;
                     Manager.MeasurementDataGas1Concentration = message.ResultParam.gas_ppm;
                     Manager.MeasurementDataGas2Concentration = message.ResultParam.gas2_ppm;
                     Manager.MeasurementDataTransmissionPercent = message.ResultParam.transmission;
@@ -84,8 +81,24 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
         }
 
+        /// <summary>
+        /// The gas names belong to the connected sensor, so they are read once per connect, not per measurement.
+        /// </summary>
         public void Receive(ConnectEventArgs message)
         {
+            try
+            {
+                if (message.State && Manager != null)
+                {
+                    Manager.GetSensorType(out string gas1, out string gas2);
+                    Manager.MeasurementDataGas1Label = gas1;
+                    Manager.MeasurementDataGas2Label = gas2;
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.WriteError(string.Empty, ex);
+            }
             App.Current.Dispatcher.BeginInvoke(new Action(() => OnPropertyChanged(nameof(ConnectionState))));
         }
     }
