@@ -75,7 +75,9 @@ namespace mtAnalyzerCom
         private class Analyzer
         {
             public TFIO_InfoPacket Info;
-            public string Ip, Gas1, Gas2;
+            public string Ip;
+            public string Gas1;
+            public string Gas2;
             public ulong Mac;
             public float Lambda0;
             public Dictionary<string, object> Flash = new Dictionary<string, object>(Defaults);
@@ -90,11 +92,18 @@ namespace mtAnalyzerCom
         private readonly Dictionary<string, object> ram = new Dictionary<string, object>();
         private readonly DateTime started = DateTime.Now;
         private Analyzer active;
-        private bool writeAccess, egas, ipcOpen = true;
+        private bool writeAccess;
+        private bool egas;
+        private bool ipcOpen = true;
         private uint scan;
         private Timer timer;
-        private int ticking, calKind, calStep, calChannel;
-        private float calPpm, calReading, tExtMax = float.MinValue;
+        private int ticking;
+        private int calKind;
+        private int calStep;
+        private int calChannel;
+        private float calPpm;
+        private float calReading;
+        private float tExtMax = float.MinValue;
         private float[] calEnv;
 
         public DeviceCommunication()
@@ -163,7 +172,8 @@ namespace mtAnalyzerCom
         /// </summary>
         public bool SetEthernetDevice(string deviceId)
         {
-            ConnectEventArgs down = null, up = null;
+            ConnectEventArgs down = null;
+            ConnectEventArgs up = null;
             ulong id = 0;
             lock (sync)
             {
@@ -607,11 +617,11 @@ namespace mtAnalyzerCom
             }
         }
 
-        private float F(string name) => (float)ram[name];
+        private float FloatParameter(string name) => (float)ram[name];
 
-        private int L(string name) => (int)ram[name];
+        private int LongParameter(string name) => (int)ram[name];
 
-        private bool B(string name) => (bool)ram[name];
+        private bool BoolParameter(string name) => (bool)ram[name];
 
         /// <summary>
         /// One measurement cycle of the connected analyzer (under the lock). The gas references
@@ -622,27 +632,34 @@ namespace mtAnalyzerCom
         private (RawdataEventArgs raw, Diagramm2EventArgs spectrum, EnvEventArgs2 env, DiagnosticEventArgs diag) Compute()
         {
             var a = active;
-            int n = Math.Max(16, Math.Min(RawSamples, L("Sample Nr"))), s0 = Math.Max(0, Math.Min(RawSamples - n, L("Start Index")));
-            bool laser = B("LASER-enable"), tec = B("TEC-enable"), tFixed = B("Temperature_Manual"), pFixed = B("Pressure_Manual"), filter = B("filter_view");
-            float tC = F("Temperatur [C]"), pH = F("Druck [mBar]"), path = F("O-Laenge [cm]");
+            int n = Math.Max(16, Math.Min(RawSamples, LongParameter("Sample Nr")));
+            int s0 = Math.Max(0, Math.Min(RawSamples - n, LongParameter("Start Index")));
+            bool laser = BoolParameter("LASER-enable");
+            bool tec = BoolParameter("TEC-enable");
+            bool tFixed = BoolParameter("Temperature_Manual");
+            bool pFixed = BoolParameter("Pressure_Manual");
+            bool filter = BoolParameter("filter_view");
+            float tC = FloatParameter("Temperatur [C]");
+            float pH = FloatParameter("Druck [mBar]");
+            float path = FloatParameter("O-Laenge [cm]");
             // 4-20 mA transmitters measuring the process on the scales of temp@/mbar@.
-            float iT = 4 + 16 * (tC - F("temp@4mA")) / (F("temp@20mA") - F("temp@4mA"));
-            float iP = 4 + 16 * (pH - F("mbar@4mA")) / (F("mbar@20mA") - F("mbar@4mA"));
+            float iT = 4 + 16 * (tC - FloatParameter("temp@4mA")) / (FloatParameter("temp@20mA") - FloatParameter("temp@4mA"));
+            float iP = 4 + 16 * (pH - FloatParameter("mbar@4mA")) / (FloatParameter("mbar@20mA") - FloatParameter("mbar@4mA"));
             double column = LineStrength * path * pH / 1013.25 * 296.0 / (tC + 273.15);
-            double tau = laser ? Math.Max(0, Math.Min(1, F("TRS_weight") * Math.Exp(-path / 1000.0))) : 0;
+            double tau = laser ? Math.Max(0, Math.Min(1, FloatParameter("TRS_weight") * Math.Exp(-path / 1000.0))) : 0;
             int gases = a.Gas2 == "none" ? 1 : 2;
             double gamma = Math.Max(1.0, n / 40.0 * pH / 1013.25);
             int[] centre = { n / (gases + 1), 2 * n / (gases + 1) };
-            double[] truth = { F("O2-Ref [ppm]"), F("Gas2-Ref [ppm]") };
+            double[] truth = { FloatParameter("O2-Ref [ppm]"), FloatParameter("Gas2-Ref [ppm]") };
             Func<double, double> line = d => gamma * gamma / (d * d + gamma * gamma);
 
-            int duty = Math.Max(1, RawSamples * L("Duty Cycle") / 100);
+            int duty = Math.Max(1, RawSamples * LongParameter("Duty Cycle") / 100);
             var ramp = new float[RawSamples];
             var probe = new float[RawSamples];
             var absorbance = new float[RawSamples];
             for (int i = 0; i < RawSamples; i++)
             {
-                double level = laser ? L("Offset [mV]") + (i < duty ? L("Amplitude [mV]") * Math.Pow((double)i / duty, F("Exponent")) : 0) : 0;
+                double level = laser ? LongParameter("Offset [mV]") + (i < duty ? LongParameter("Amplitude [mV]") * Math.Pow((double)i / duty, FloatParameter("Exponent")) : 0) : 0;
                 double abs = 0;
                 for (int k = 0; k < gases; k++)
                 {
@@ -660,32 +677,33 @@ namespace mtAnalyzerCom
             var sim = Enumerable.Range(0, n).Select(j => (float)Enumerable.Range(0, gases).Sum(k => depth[k] * line(j - centre[k]))).ToArray();
             var range = new TSpecRange { intercept = a.Lambda0, slope = 0.0005f };
             var peaks = Enumerable.Range(0, gases).Select(k => new TPeakData { name = k == 0 ? a.Gas1 : a.Gas2, pos_nm = range.intercept + centre[k] * range.slope, amplitude = (float)depth[k] }).ToArray();
-            float Ppm(int k) => k < gases ? (float)(depth[k] / column * a.Factor[k] * F(k == 0 ? "custom_sratio" : "custom_sratio2")) : float.NaN;
+            float Ppm(int k) => k < gases ? (float)(depth[k] / column * a.Factor[k] * FloatParameter(k == 0 ? "custom_sratio" : "custom_sratio2")) : float.NaN;
 
             uint status = (tau < 0.05 ? 0x10u : tau < 0.5 ? 0x20u : 0u) | (tec ? 0u : 0x80000u)
                 | (!pFixed && (iP < 3.9f || iP > 20.1f) ? 0x800u : 0u) | (!tFixed && (iT < 3.9f || iT > 20.1f) ? 0x4000u : 0u);
             var rp = new TResultParam
             {
                 gasname = a.Gas1, scand_id = scan, analysismode = laser ? 3u : 0u, dc_guess = (float)(tau * ramp[s0 + n / 2]),
-                sd_fill_state = Math.Min(100f, scan * Math.Max(50, L("meas_int_ms")) / 1000f / Math.Max(1, L("spc_int_s")) * 0.001f),
+                sd_fill_state = Math.Min(100f, scan * Math.Max(50, LongParameter("meas_int_ms")) / 1000f / Math.Max(1, LongParameter("spc_int_s")) * 0.001f),
                 sig2noise = (float)(tau * 1000), nsl = tau > 0 ? (float)(10 / tau) : 1000f, transmission = (float)tau,
                 gas_ppm = Ppm(0), gas2_ppm = Ppm(1), FittedParameter = depth.Select(d => (float)d).Concat(new[] { (float)gamma }).ToArray(),
                 Temperature_C = tC, Pressure_hPa = pH, Temperature_Spectral_C = tC,
             };
 
             const float tInternal = 35f;
-            float tLaser = tec ? F("T-Laser Set") : tInternal, hours = (float)(DateTime.Now - started).TotalHours;
+            float tLaser = tec ? FloatParameter("T-Laser Set") : tInternal;
+            float hours = (float)(DateTime.Now - started).TotalHours;
             tExtMax = Math.Max(tExtMax, tC);
             var regs = new TRegisters
             {
-                rtdp_status = status, mpc_status = rp.analysismode, als_status = laser ? (uint)L("Amplitude [mV]") : 0u, adc_dac_shift = (uint)rp.sig2noise,
+                rtdp_status = status, mpc_status = rp.analysismode, als_status = laser ? (uint)LongParameter("Amplitude [mV]") : 0u, adc_dac_shift = (uint)rp.sig2noise,
                 uptime = (uint)hours, Dallas_ID = (ulong)a.Info.SensorType, T1_Dallas = tInternal, T1_Maximum = tInternal, T2_Maxim = tInternal, T2_Maximum = tInternal,
                 U_Peltier = tec ? 0.05f * (tInternal - tLaser) : 0f, I_Peltier = tec ? 0.1f * (tInternal - tLaser) : 0f,
                 U_5V = 5f, U_3V3 = 3.3f, U_24V = 24f, DLI = hours / 24, TTM = hours / 24, U_2V5 = pH,
-                T_LaserAct_read = tLaser, T_LaserSet_read = F("T-Laser Set"), I_T_4_20 = iT, I_P_4_20 = iP, T_Ext_Maximum = tExtMax, T_7793 = rp.nsl,
+                T_LaserAct_read = tLaser, T_LaserSet_read = FloatParameter("T-Laser Set"), I_T_4_20 = iT, I_P_4_20 = iP, T_Ext_Maximum = tExtMax, T_7793 = rp.nsl,
             };
 
-            var raw = filter ? new RawdataEventArgs(absorbance, new float[RawSamples], B("SUM-enable") ? 16u : 1u) : new RawdataEventArgs(probe, ramp, B("SUM-enable") ? 16u : 1u);
+            var raw = filter ? new RawdataEventArgs(absorbance, new float[RawSamples], BoolParameter("SUM-enable") ? 16u : 1u) : new RawdataEventArgs(probe, ramp, BoolParameter("SUM-enable") ? 16u : 1u);
             return (raw, new Diagramm2EventArgs(meas, sim, peaks, range, scan),
                 new EnvEventArgs2(path, pFixed ? selector.isfixed : selector.isExternal, tFixed ? selector.isfixed : selector.isExternal, status, rp),
                 new DiagnosticEventArgs(regs));

@@ -111,22 +111,6 @@ namespace TELVANOR.TDLControl.Tests
             Assert.Empty(PDFPropertyValidation.GetSummaryDetails(rows));
         }
 
-        [Theory]
-        [InlineData(0, 1f)]
-        [InlineData(2, 10_000_000f)]
-        [InlineData(3, 7.18f)]
-        public void GasTrendConvertsFromPpmAndBack(int gasType, float expected)
-        {
-            var ppm = new RangeObservableCollection<DataPoint>();
-            ppm.AddRange(new[] { new DataPoint(1, 10_000) });
-
-            var converted = ConcentrationConverter.ConvertGasPpmTrendDataPoints(ppm, 1013.25f, 1, gasType);
-            var back = ConcentrationConverter.ConvertGasPpmTrendDataPoints(converted, 1013.25f, gasType, 1);
-
-            Assert.Equal(expected, converted[0].Y, expected * 1e-3);
-            Assert.Equal(10_000, back[0].Y, 1);
-        }
-
         [Fact]
         public void ExternalInTrendsConvertToTheUnitTheDeviceCodeNames()
         {

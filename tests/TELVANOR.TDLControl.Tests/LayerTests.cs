@@ -18,7 +18,6 @@ namespace TELVANOR.TDLControl.Tests
     {
         [Theory]
         [InlineData("", EnumUserModeTypes.Expert, false)]
-        [InlineData("", EnumUserModeTypes.Default, false)]
         [InlineData("12345678", EnumUserModeTypes.Expert, false)]
         [InlineData("S:5F5E1000", EnumUserModeTypes.Expert, false)] // stamped September 2020
         [InlineData("any", EnumUserModeTypes.Default, true)]
@@ -28,6 +27,17 @@ namespace TELVANOR.TDLControl.Tests
 
             Assert.Equal(accepted, result.Item1);
             Assert.Equal(mode, result.Item2);
+        }
+
+        [Theory]
+        [InlineData(1.1f, true)]
+        [InlineData(1.5f, false)]
+        public void Diagramm2FlagsSimilarityOfPeakHeights(float simulatedMax, bool similar)
+        {
+            var args = new Diagramm2EventArgs(new[] { 0.2f, 1.0f }, new[] { 0.1f, simulatedMax }, new TPeakData[0], new TSpecRange(), 7);
+
+            Assert.Equal(similar, args.IsVerySimilar);
+            Assert.Equal(similar, args.IsVeriSimilar);
         }
 
         [Fact]

@@ -1462,7 +1462,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
-                if (args.EnumTabViewType == EnumTabViewTypes.ExternalOut) // Selected tab id 12/External out
+                if (args.EnumTabViewType == EnumTabViewTypes.ExternalOut) // Selected tab: External out
                 {
                     LoadEnumSourceTypeList();
                     // While a diagnostic file is being created, the read runs on the UI thread and

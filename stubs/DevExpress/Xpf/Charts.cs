@@ -17,13 +17,13 @@ using System.Windows.Media.Imaging;
 
 namespace DevExpress.Xpf.Charts
 {
-    public enum ScaleType { Qualitative, Numerical, DateTime, Auto }
+    public enum ScaleType { Numerical }
 
-    public enum VerticalPosition { TopOutside, Top, Center, Bottom, BottomOutside }
+    public enum VerticalPosition { Bottom }
 
-    public enum AxisAlignment { Near, Far, Zero }
+    public enum AxisAlignment { Zero }
 
-    public enum PrintSizeMode { None, Stretch, Zoom, ProportionalZoom }
+    public enum PrintSizeMode { None }
 
     [ContentProperty("Diagram")]
     public class ChartControl : Control
