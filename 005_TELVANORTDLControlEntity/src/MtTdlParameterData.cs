@@ -121,6 +121,10 @@ namespace TELVANOR.TDLControl.Entity
                 case "Gas2-Ref [ppm]":
                 case "delay_ref [ns]":
                 case "delay_sig [ns]":
+                case "Out 1 offset mA":
+                case " Out 1 slope mA":
+                case "Out 2 offset mA":
+                case "Out 2 slope mA":
 
                     dataType = 2;//Float field
                     break;

@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Runtime.Remoting;
 using System.Threading;
 
@@ -38,7 +40,6 @@ namespace mtAnalyzerCom
         public event ConfigurationIdEventHandler RaiseConfigurationIdEvent;
 
         public const string AddressSetting = "TDLCONTROL_SIMULATOR_ADDRESS";
-        private const string InterfaceId = "SIM0";
         private const int RawSamples = 1024;
         // Absorbance per ppm and cm of path at 1013.25 mbar and 296 K.
         private const double LineStrength = 1e-6;
@@ -92,6 +93,7 @@ namespace mtAnalyzerCom
         private readonly Dictionary<string, object> ram = new Dictionary<string, object>();
         private readonly DateTime started = DateTime.Now;
         private Analyzer active;
+        private string selectedInterfaceId;
         private bool writeAccess;
         private bool egas;
         private bool ipcOpen = true;
@@ -161,20 +163,39 @@ namespace mtAnalyzerCom
             return analyzers.Select(a => a.Info).ToArray();
         }
 
+        /// <summary>
+        /// This machine's network interfaces that are up with an IPv4 address, loopback included;
+        /// the one last chosen through SetEthernetDevice is selected, else the first.
+        /// </summary>
         public TDLInterface[] GetActiveInterfaceList()
         {
-            return new[] { new TDLInterface("Simulator", InterfaceId, true, true, analyzers[0].Ip) };
+            var listed = NetworkInterface.GetAllNetworkInterfaces()
+                .Where(n => n.OperationalStatus == OperationalStatus.Up || n.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+                .Select(n => new TDLInterface(n.Name, n.Id, true, false, n.GetIPProperties().UnicastAddresses
+                    .FirstOrDefault(u => u.Address.AddressFamily == AddressFamily.InterNetwork)?.Address.ToString()))
+                .Where(i => i.m_IpAddressV4 != null)
+                .ToArray();
+            lock (sync)
+            {
+                var selected = listed.FirstOrDefault(i => i.m_Id == selectedInterfaceId) ?? listed.FirstOrDefault();
+                if (selected != null)
+                {
+                    selected.m_isSelected = true;
+                }
+            }
+            return listed;
         }
 
         /// <summary>
-        /// Connects to the analyzer at strSelectedIP through the listed interface; an empty id
-        /// disconnects. A connected analyzer is dropped first.
+        /// Selects a listed interface and connects through it to the analyzer at strSelectedIP; an
+        /// empty id disconnects. A connected analyzer is dropped first.
         /// </summary>
         public bool SetEthernetDevice(string deviceId)
         {
             ConnectEventArgs down = null;
             ConnectEventArgs up = null;
             ulong id = 0;
+            bool isListed = GetActiveInterfaceList().Any(i => i.m_Id == deviceId);
             lock (sync)
             {
                 if (active != null)
@@ -186,7 +207,8 @@ namespace mtAnalyzerCom
                     timer = null;
                 }
 
-                var a = deviceId == InterfaceId ? analyzers.FirstOrDefault(x => x.Ip == strSelectedIP) : null;
+                selectedInterfaceId = isListed ? deviceId : selectedInterfaceId;
+                var a = isListed ? analyzers.FirstOrDefault(x => x.Ip == strSelectedIP) : null;
                 if (a != null)
                 {
                     active = a;
@@ -336,7 +358,7 @@ namespace mtAnalyzerCom
             => Calibrate(1, 4, gasPpm, new[] { calTemperatureC, calPressureHPa, float.NaN });
 
         /// <summary>
-        /// kind 1 factory (one step), 2 process (set ppm, store), 3 one-point (set environment,
+        /// kind 1 factory (one step), 2 process (set ppm, store), 3 one-point ([set environment,]
         /// set ppm, store). Codes: 1/17 environment, 2/18 ppm, 3/16 cancel, 4 store and adjust,
         /// 5 store as calibration only, 21 store e-gas. Out-of-sequence commands return false.
         /// </summary>
@@ -363,7 +385,7 @@ namespace mtAnalyzerCom
                     calEnv = env;
                     egas = code == 17;
                 }
-                else if (kind == 1 || ((code == 2 || code == 18) && calStep == (kind == 3 ? 1 : 0)))
+                else if (kind == 1 || ((code == 2 || code == 18) && (calStep == 0 || (kind == 3 && calStep == 1))))
                 {
                     var rp = Compute().env.ResultParam;
                     calReading = ch == 0 ? rp.gas_ppm : rp.gas2_ppm;
@@ -374,7 +396,8 @@ namespace mtAnalyzerCom
                     calKind = kind;
                     calChannel = ch;
                     calPpm = ppm;
-                    calEnv = kind == 3 ? calEnv : env;
+                    // A one-point ppm step without the environment step takes the current parameters.
+                    calEnv = kind != 3 ? env : calStep == 1 ? calEnv : null;
                     calStep = CalSteps[kind] - 1;
                     egas = code == 18;
                 }
@@ -496,7 +519,7 @@ namespace mtAnalyzerCom
             }
             if (args == null)
             {
-                SetEthernetDevice(InterfaceId);
+                SetEthernetDevice(GetActiveInterfaceList().First(i => i.m_isSelected).m_Id);
             }
             else
             {

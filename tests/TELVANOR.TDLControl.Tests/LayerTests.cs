@@ -80,6 +80,20 @@ namespace TELVANOR.TDLControl.Tests
         }
 
         [Fact]
+        public void FactoryCalibrationAnalogOutputValuesHaveFloatRowsListedOnceChanged()
+        {
+            var rows = MtTdlParameterDataModelCollection.Create().MtTdlParameterCollection;
+
+            foreach (var name in new[] { Constants.Out1OffsetParamName, Constants.Out1SlopeParamName, Constants.Out2OffsetParamName, Constants.Out2SlopeParamName })
+            {
+                var row = rows.Single(r => r.Name == name);
+                row.OldValue = 1f;
+                row.NewValue = 1.25f;
+                Assert.Equal(("2", "1.250", true), (row.DisplayType, row.DisplayNewValue, row.CanShow));
+            }
+        }
+
+        [Fact]
         public void FirmwareMinorVersionIsTheSecondPart()
         {
             var deviceInfo = DeviceInfoModel.Create();

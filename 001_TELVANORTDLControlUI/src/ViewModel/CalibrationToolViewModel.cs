@@ -805,6 +805,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
+                OnPropertyChanged(nameof(ConnectionState));
                 if (ConnectionState)
                 {
                     App.Current.Dispatcher.BeginInvoke(new Action(() =>
@@ -840,6 +841,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         public void Receive(CallibrationToolEnableMessage message)
         {
             OnPropertyChanged(nameof(HasEnableCalibrationTool));
+            OnPropertyChanged(nameof(IsEnableCalibrationTool));
+            OnPropertyChanged(nameof(CanProcessCalibration));
         }
     }
 }

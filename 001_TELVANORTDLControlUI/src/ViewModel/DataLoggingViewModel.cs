@@ -364,13 +364,13 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         LogDateItems.Insert(0, Date);
                     }
                 }
-                // First entry: the whole log, which FilterLogFileContent shows for "Show All".
-                LogDateItems.Insert(0, "Show All");
             }
             catch (Exception ex)
             {
                 LogManager.WriteError(string.Empty, ex);
             }
+            // After the dates: the whole log, which FilterLogFileContent shows for "Show All".
+            LogDateItems.Add("Show All");
         }
 
         private void NotifyAllPropertyChanged()

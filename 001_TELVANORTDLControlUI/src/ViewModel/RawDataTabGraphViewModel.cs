@@ -598,6 +598,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             OnPropertyChanged(nameof(RawDataProbeDataPoints));
             OnPropertyChanged(nameof(RawDataReferenceDataPoints));
             OnPropertyChanged(nameof(PeakAnnotations));
+            OnPropertyChanged(nameof(CoaddedScans));
             OnPropertyChanged(nameof(MajorStepX));
             OnPropertyChanged(nameof(MinRangeYAxis));
             OnPropertyChanged(nameof(MaxRangeYAxis));

@@ -518,5 +518,33 @@ namespace TELVANOR.TDLControl.Common.Enums
         [MtTdlParam(true, typeof(int))]
         [Description("ReferenceCellType")]
         ReferenceCellId = 72,
+
+        /// <summary>
+        /// Analog output 1 offset in mA
+        /// </summary>
+        [MtTdlParam(false)]
+        [Description("Out 1 offset mA")]
+        Out1Offset = 73,
+
+        /// <summary>
+        /// Analog output 1 slope in mA (the device's name starts with a space)
+        /// </summary>
+        [MtTdlParam(false)]
+        [Description(" Out 1 slope mA")]
+        Out1Slope = 74,
+
+        /// <summary>
+        /// Analog output 2 offset in mA
+        /// </summary>
+        [MtTdlParam(false)]
+        [Description("Out 2 offset mA")]
+        Out2Offset = 75,
+
+        /// <summary>
+        /// Analog output 2 slope in mA
+        /// </summary>
+        [MtTdlParam(false)]
+        [Description("Out 2 slope mA")]
+        Out2Slope = 76,
     }
 }
