@@ -87,7 +87,11 @@ namespace TELVANOR.TDLControl.UI
             // The owner must be set before showing, so the dialog stays above its parent.
             dialog.Owner = Owner;
 
-            return dialog.ShowDialog();
+            bool? result = dialog.ShowDialog();
+            // A window closed with its X sent no close request: the handler is detached here, so
+            // the next opening's first request reaches its own window.
+            viewModel.CloseRequested -= handler;
+            return result;
         }
 
         /// <summary>

@@ -581,7 +581,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             if (this.ConnectionState && !this.IsDateTimeSynced)
             {
-                // if Not synced ask user to sync
+                // if Not synced ask user to sync; the shared dialog may still hold another text
+                // and one button (a failed sync, Change IP), so the prompt is set first.
+                if (!(this.CustomDialogueYesNoViewModel is null))
+                {
+                    this.ResetCustomDialogViewModel();
+                }
                 bool? userPreference = this.DialogService?.ShowDialog(this.CustomDialogueYesNoViewModel);
                 if (userPreference != null && userPreference == true)
                 {
@@ -649,6 +654,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             // Fields are used directly because this runs from inside the lazy getter, where
             // reading the property again would recurse before it returns.
+            this.customDialogueYesNoViewModel.UserMessage = Resources.MsgAutoSyncDateTime;
+            this.customDialogueYesNoViewModel.CanShowYesButton = true;
+            this.customDialogueYesNoViewModel.CanShowNoButton = true;
             this.customDialogueYesNoViewModel.YesButtonText = Resources.BtnSync;
             this.customDialogueYesNoViewModel.NoButtonText = Resources.BtnCancel;
             this.customDialogueYesNoViewModel.YesButtonWidth = this.yesButtonWidth;

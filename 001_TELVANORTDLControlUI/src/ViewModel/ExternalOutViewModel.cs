@@ -1,3 +1,4 @@
+using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using TELVANOR.TDLControl.Common;
 using TELVANOR.TDLControl.Common.Enums;
@@ -68,6 +69,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             EnumErrorSignalTypes = EnumUtil<EnumErrorSignalType>.GetValues(false);
             Messenger.Register<mtAnalyzerCom.ConnectEventArgs>(this);
             Messenger.Register<PasswordProtectionChangedMessage>(this);
+            PasswordProtectionCommand = new RelayCommand(ShowPasswordProtection);
         }
 
         #region Methods
@@ -1432,6 +1434,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// </summary>
         public bool ConnectionHasWriteAccess => !CanShowPasswordProtection || MtAnalyzerComManager.ConnectionHasWriteAccess;
 
+        public IRelayCommand PasswordProtectionCommand { get; }
+
         #endregion Properties
 
         /// <summary>
@@ -1826,6 +1830,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         public void Receive(mtAnalyzerCom.ConnectEventArgs message)
         {
             OnPropertyChanged(nameof(ConnectionState));
+            OnPropertyChanged(nameof(CanShowPasswordProtection));
+            OnPropertyChanged(nameof(ConnectionHasWriteAccess));
             // The connected sensor can change on reconnect, so the allowed source list is rebuilt.
             LoadEnumSourceTypeList();
         }
@@ -1841,6 +1847,28 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             base.Dispose(disposing);
             // Forces a full garbage collection on every dispose.
             GC.Collect();
+        }
+
+        /// <summary>
+        /// Opens the password dialog: to unlock when the connection lacks write access, else to
+        /// change the password.
+        /// </summary>
+        private void ShowPasswordProtection()
+        {
+            try
+            {
+                var passwordViewModel = App.Current.Services.GetService(typeof(CustomDialogueChangePasswordViewModel)) as CustomDialogueChangePasswordViewModel;
+                if (CanShowPasswordProtection && passwordViewModel != null && !passwordViewModel.IsWindowOpened)
+                {
+                    passwordViewModel.ResetDefaultValues(MtAnalyzerComManager.ConnectionHasWriteAccess ? EnumCustomPasswordType.WriteAccess : EnumCustomPasswordType.Locked);
+                    passwordViewModel.IsWindowOpened = true;
+                    (App.Current.Services.GetService(typeof(IDialogService)) as IDialogService)?.ShowDialog(passwordViewModel);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.WriteError(string.Empty, ex);
+            }
         }
 
         public void Receive(PasswordProtectionChangedMessage message)

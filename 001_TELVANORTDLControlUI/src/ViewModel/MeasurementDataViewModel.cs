@@ -40,11 +40,14 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     Manager.MeasurementDataGas1Concentration = message.ResultParam.gas_ppm;
                     Manager.MeasurementDataGas2Concentration = message.ResultParam.gas2_ppm;
-                    Manager.MeasurementDataTransmissionPercent = message.ResultParam.transmission;
+                    Manager.MeasurementDataTransmissionPercent = message.ResultParam.transmission * 100;
                     Manager.MeasurementDataSignalToNoiseRatio = message.ResultParam.sig2noise;
                     Manager.MeasurementDataNoiseLevel = message.ResultParam.nsl;
-                    Manager.MeasurementDataTemperatureValue = message.ResultParam.Temperature_C;
-                    Manager.MeasurementDataPressureValue = message.ResultParam.Pressure_hPa;
+                    // In the units chosen in DeviceMetaData, as their readers expect.
+                    Manager.MeasurementDataTemperatureValue = TemperatureConverter.ConvertFromCelsius(message.ResultParam.Temperature_C, Manager.DeviceMetaData.TemperatureType);
+                    Manager.MeasurementDataTemperatureLabel = ((EnumTemperatureType)Manager.DeviceMetaData.TemperatureType).GetDescription();
+                    Manager.MeasurementDataPressureValue = PressureConverter.ConvertFromMilliBars(message.ResultParam.Pressure_hPa, Manager.DeviceMetaData.PressureType);
+                    Manager.MeasurementDataPressureLabel = ((EnumPressureType)Manager.DeviceMetaData.PressureType).GetDescription();
                     SetAnalysisModeWithDetailedStatus(message);
                 }
                 base.Receive(message);
@@ -92,7 +95,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     Manager.GetSensorType(out string gas1, out string gas2);
                     Manager.MeasurementDataGas1Label = gas1;
-                    Manager.MeasurementDataGas2Label = gas2;
+                    // A single-gas analyzer names its second gas "none": it gets no label.
+                    Manager.MeasurementDataGas2Label = string.Equals(gas2, "none", StringComparison.OrdinalIgnoreCase) ? null : gas2;
                 }
             }
             catch (Exception ex)

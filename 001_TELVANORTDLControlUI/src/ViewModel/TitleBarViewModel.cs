@@ -57,7 +57,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// <summary>
         /// The connected title while connected, else the disconnected one.
         /// </summary>
-        public string ConnectedTitle => MtAnalyzerComManager?.ConnectedTitle ?? Resources.DisconnectedTitle;
+        public string ConnectedTitle => string.IsNullOrEmpty(MtAnalyzerComManager?.ConnectedTitle) ? Resources.DisconnectedTitle : MtAnalyzerComManager.ConnectedTitle;
 
         /// <summary>
         /// Normal switches at once; Expert and Service need a key that TDLKeyValidation accepts.
