@@ -1,21 +1,29 @@
 // Stand-in for OxyPlot.Wpf.Plot, OxyPlot.Wpf.LinearAxis and OxyPlot.Wpf.LineSeries from OxyPlot.Contrib.Wpf: a WPF
 // element holding an OxyPlot.Core PlotModel whose axes and series are the core axes and series of the XAML
 // LinearAxis and LineSeries elements, in declaration order. Axes and series are logical children of the plot, so
-// they inherit its DataContext and their properties can be bound. There is no renderer: the element draws nothing.
+// they inherit its DataContext and their properties can be bound. The plot is the model's IPlotView: the model's
+// InvalidatePlot, and a change of an axis, a series or a series' items, redraw it; OnRender draws the model at the
+// element's size as a PNG from OxyPlot.SkiaSharp. The IPlotView members nothing needs (controller, tracker, zoom
+// rectangle, cursor, clipboard) are empty.
+using System;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using OxyPlot.Axes;
 
 namespace OxyPlot.Wpf
 {
-    public class Plot : Control
+    public class Plot : Control, IPlotView
     {
         public Plot()
         {
+            ((IPlotModel)Model).AttachPlotView(this);
             Axes.CollectionChanged += (s, e) =>
             {
                 Model.Axes.Clear();
@@ -44,6 +52,43 @@ namespace OxyPlot.Wpf
         protected override IEnumerator LogicalChildren => Axes.Cast<object>().Concat(Series).GetEnumerator();
 
         public void InvalidatePlot(bool updateData = true) => Model.InvalidatePlot(updateData);
+
+        // The exporter updates the model's data before it renders, so updateData needs nothing more here.
+        void IPlotView.InvalidatePlot(bool updateData) => Dispatcher.BeginInvoke(new Action(InvalidateVisual));
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            if (ActualWidth >= 1 && ActualHeight >= 1)
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    SkiaSharp.PngExporter.Export(Model, stream, (int)ActualWidth, (int)ActualHeight);
+                    stream.Position = 0;
+                    BitmapFrame image = BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+                    drawingContext.DrawImage(image, new Rect(0, 0, (int)ActualWidth, (int)ActualHeight));
+                }
+            }
+        }
+
+        PlotModel IPlotView.ActualModel => Model;
+
+        Model IView.ActualModel => Model;
+
+        IController IView.ActualController => null;
+
+        OxyRect IView.ClientArea => new OxyRect(0, 0, ActualWidth, ActualHeight);
+
+        void IPlotView.HideTracker() { }
+
+        void IPlotView.ShowTracker(TrackerHitResult trackerHitResult) { }
+
+        void IPlotView.SetClipboardText(string text) { }
+
+        void IView.HideZoomRectangle() { }
+
+        void IView.ShowZoomRectangle(OxyRect rectangle) { }
+
+        void IView.SetCursorType(CursorType cursorType) { }
 
         /// <summary>
         /// Resets every axis of Model to its full range; each axis raises AxisChanged with AxisChangeTypes.Reset.
@@ -130,6 +175,7 @@ namespace OxyPlot.Wpf
             {
                 InternalAxis.IsAxisVisible = (Visibility)e.NewValue == Visibility.Visible;
             }
+            (Parent as Plot)?.InvalidatePlot(false);
         }
 
         private static DependencyProperty Register<T>(string name, T defaultValue, System.Action<OxyPlot.Axes.LinearAxis, object> apply)
@@ -141,13 +187,13 @@ namespace OxyPlot.Wpf
 
     /// <summary>
     /// Holds a core OxyPlot.Series.LineSeries: ItemsSource (DataPoint items), Title and YAxisKey set it, and the
-    /// series is visible while Visibility is Visible.
+    /// series is visible while Visibility is Visible. A change of ItemsSource's items redraws the plot.
     /// </summary>
     public class LineSeries : FrameworkElement
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
             nameof(ItemsSource), typeof(IEnumerable), typeof(LineSeries),
-            new PropertyMetadata(null, (d, e) => ((LineSeries)d).InternalSeries.ItemsSource = (IEnumerable)e.NewValue));
+            new PropertyMetadata(null, (d, e) => ((LineSeries)d).OnItemsSourceChanged(e)));
 
         public static readonly DependencyProperty TitleProperty = DependencyProperty.Register(
             nameof(Title), typeof(string), typeof(LineSeries),
@@ -180,6 +226,22 @@ namespace OxyPlot.Wpf
             {
                 InternalSeries.IsVisible = (Visibility)e.NewValue == Visibility.Visible;
             }
+            (Parent as Plot)?.InvalidatePlot();
         }
+
+        private void OnItemsSourceChanged(DependencyPropertyChangedEventArgs e)
+        {
+            InternalSeries.ItemsSource = (IEnumerable)e.NewValue;
+            if (e.OldValue is INotifyCollectionChanged oldItems)
+            {
+                CollectionChangedEventManager.RemoveHandler(oldItems, ItemsChanged);
+            }
+            if (e.NewValue is INotifyCollectionChanged newItems)
+            {
+                CollectionChangedEventManager.AddHandler(newItems, ItemsChanged);
+            }
+        }
+
+        private void ItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => (Parent as Plot)?.InvalidatePlot();
     }
 }

@@ -1,11 +1,13 @@
 // Stand-in for DevExpress.Xpf.Charts (DevExpress WPF charts): the chart, diagram, pane, axis and series types
 // are plain elements that hold what they are given; the diagram and its series are logical children of the chart, so
-// they inherit its DataContext and a series' DataSource can be bound. Nothing is drawn on screen;
-// ChartControl.ExportToImage writes a simple JPEG (title, frame, one polyline per series, legend) to the path given.
+// they inherit its DataContext and a series' DataSource can be bound. ChartControl draws a simple chart (title, frame,
+// one polyline per visible series, legend) on screen, redrawn when a series' DataSource, its items or its Visibility
+// change, and ChartControl.ExportToImage writes the same drawing as a JPEG to the path given.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -53,59 +55,10 @@ namespace DevExpress.Xpf.Charts
         public void ExportToImage(string filePath, PrintSizeMode mode)
         {
             int width = (int)Width, height = (int)Height;
-            XYDiagram2D diagram = Diagram as XYDiagram2D;
-            List<SplineSeries2D> series = diagram?.Series.OfType<SplineSeries2D>().ToList() ?? new List<SplineSeries2D>();
-
             DrawingVisual visual = new DrawingVisual();
             using (DrawingContext dc = visual.RenderOpen())
             {
-                dc.DrawRectangle(Brushes.White, null, new Rect(0, 0, width, height));
-                double top = 10;
-                foreach (Title title in Titles)
-                {
-                    FormattedText text = Text(title.Content, title.FontSize, Brushes.Black);
-                    dc.DrawText(text, new Point((width - text.Width) / 2, top));
-                    top += text.Height;
-                }
-
-                Rect plot = new Rect(110, top + 10, Math.Max(width - 220, 1), Math.Max(height - top - 60, 1));
-                dc.DrawRectangle(null, new Pen(Brushes.Gray, 1), plot);
-                double legendX = plot.Left;
-                foreach (SplineSeries2D s in series)
-                {
-                    List<Point> points = s.GetPoints();
-                    Axis2D axisY = s.AxisY ?? diagram.ActualAxisY;
-                    (double minX, double maxX) = Range(diagram.ActualAxisX, points.Select(p => p.X));
-                    (double minY, double maxY) = Range(axisY, points.Select(p => p.Y));
-                    Brush brush = s.Brush ?? Brushes.Blue;
-
-                    StreamGeometry line = new StreamGeometry();
-                    using (StreamGeometryContext g = line.Open())
-                    {
-                        IEnumerable<Point> scaled = points.Select(p => new Point(
-                            plot.Left + (p.X - minX) / (maxX - minX) * plot.Width,
-                            plot.Bottom - (p.Y - minY) / (maxY - minY) * plot.Height));
-                        g.BeginFigure(scaled.FirstOrDefault(), false, false);
-                        g.PolyLineTo(scaled.Skip(1).ToList(), true, false);
-                    }
-                    dc.PushClip(new RectangleGeometry(plot));
-                    dc.DrawGeometry(null, new Pen(brush, s.LineStyle?.Thickness ?? 1), line);
-                    dc.Pop();
-
-                    double labelX = axisY is SecondaryAxisY2D ? plot.Right + 5 : 5;
-                    dc.DrawText(Text(Label(axisY, maxY), 11, brush), new Point(labelX, plot.Top));
-                    dc.DrawText(Text(Label(axisY, minY), 11, brush), new Point(labelX, plot.Bottom - 14));
-                    if (s == series[0])
-                    {
-                        dc.DrawText(Text(Label(diagram.ActualAxisX, minX), 11, Brushes.Black), new Point(plot.Left, plot.Bottom + 2));
-                        FormattedText max = Text(Label(diagram.ActualAxisX, maxX), 11, Brushes.Black);
-                        dc.DrawText(max, new Point(plot.Right - max.Width, plot.Bottom + 2));
-                    }
-
-                    FormattedText name = Text(s.DisplayName, 14, brush);
-                    dc.DrawText(name, new Point(legendX, height - 30));
-                    legendX += name.Width + 30;
-                }
+                Draw(dc, new Size(width, height));
             }
 
             RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
@@ -115,6 +68,68 @@ namespace DevExpress.Xpf.Charts
             using (FileStream stream = File.Create(filePath))
             {
                 encoder.Save(stream);
+            }
+        }
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            Draw(drawingContext, new Size(ActualWidth, ActualHeight));
+        }
+
+        // Draws the title, frame, one polyline per visible series and legend in a chart of the size given.
+        private void Draw(DrawingContext dc, Size size)
+        {
+            double width = size.Width, height = size.Height;
+            XYDiagram2D diagram = Diagram as XYDiagram2D;
+            List<SplineSeries2D> series = diagram?.Series.OfType<SplineSeries2D>()
+                .Where(s => s.Visibility == Visibility.Visible).ToList() ?? new List<SplineSeries2D>();
+
+            dc.DrawRectangle(Brushes.White, null, new Rect(0, 0, width, height));
+            double top = 10;
+            foreach (Title title in Titles)
+            {
+                FormattedText text = Text(title.Content, title.FontSize, Brushes.Black);
+                dc.DrawText(text, new Point((width - text.Width) / 2, top));
+                top += text.Height;
+            }
+
+            Rect plot = new Rect(110, top + 10, Math.Max(width - 220, 1), Math.Max(height - top - 60, 1));
+            dc.DrawRectangle(null, new Pen(Brushes.Gray, 1), plot);
+            double legendX = plot.Left;
+            foreach (SplineSeries2D s in series)
+            {
+                List<Point> points = s.GetPoints();
+                Axis2D axisY = s.AxisY ?? diagram.ActualAxisY;
+                (double minX, double maxX) = Range(diagram.ActualAxisX, points.Select(p => p.X));
+                (double minY, double maxY) = Range(axisY, points.Select(p => p.Y));
+                Brush brush = s.Brush ?? Brushes.Blue;
+
+                StreamGeometry line = new StreamGeometry();
+                using (StreamGeometryContext g = line.Open())
+                {
+                    IEnumerable<Point> scaled = points.Select(p => new Point(
+                        plot.Left + (p.X - minX) / (maxX - minX) * plot.Width,
+                        plot.Bottom - (p.Y - minY) / (maxY - minY) * plot.Height));
+                    g.BeginFigure(scaled.FirstOrDefault(), false, false);
+                    g.PolyLineTo(scaled.Skip(1).ToList(), true, false);
+                }
+                dc.PushClip(new RectangleGeometry(plot));
+                dc.DrawGeometry(null, new Pen(brush, s.LineStyle?.Thickness ?? 1), line);
+                dc.Pop();
+
+                double labelX = axisY is SecondaryAxisY2D ? plot.Right + 5 : 5;
+                dc.DrawText(Text(Label(axisY, maxY), 11, brush), new Point(labelX, plot.Top));
+                dc.DrawText(Text(Label(axisY, minY), 11, brush), new Point(labelX, plot.Bottom - 14));
+                if (s == series[0])
+                {
+                    dc.DrawText(Text(Label(diagram.ActualAxisX, minX), 11, Brushes.Black), new Point(plot.Left, plot.Bottom + 2));
+                    FormattedText max = Text(Label(diagram.ActualAxisX, maxX), 11, Brushes.Black);
+                    dc.DrawText(max, new Point(plot.Right - max.Width, plot.Bottom + 2));
+                }
+
+                FormattedText name = Text(s.DisplayName, 14, brush);
+                dc.DrawText(name, new Point(legendX, height - 30));
+                legendX += name.Width + 30;
             }
         }
 
@@ -174,7 +189,7 @@ namespace DevExpress.Xpf.Charts
         public AxisY2D ActualAxisY => AxisY;
 
         /// <summary>
-        /// Nothing is drawn on screen, so there is no view to zoom out.
+        /// The chart is never zoomed (it shows the axis ranges set, else the data ranges): nothing to zoom out.
         /// </summary>
         public void ZoomOut(Point? zoomingPoint)
         {
@@ -269,10 +284,12 @@ namespace DevExpress.Xpf.Charts
         public ScaleType ArgumentScaleType { get; set; }
 
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
-            nameof(DataSource), typeof(object), typeof(SplineSeries2D));
+            nameof(DataSource), typeof(object), typeof(SplineSeries2D),
+            new PropertyMetadata(null, (d, e) => ((SplineSeries2D)d).OnDataSourceChanged(e)));
 
         /// <summary>
-        /// The items; each item's ArgumentDataMember and ValueDataMember properties give a point.
+        /// The items; each item's ArgumentDataMember and ValueDataMember properties give a point. A change of the
+        /// items redraws the chart.
         /// </summary>
         public object DataSource
         {
@@ -291,6 +308,35 @@ namespace DevExpress.Xpf.Charts
         public Brush Brush { get; set; }
 
         public AxisY2D AxisY { get; set; }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == DataSourceProperty || e.Property == VisibilityProperty)
+            {
+                Redraw();
+            }
+        }
+
+        private void OnDataSourceChanged(DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is INotifyCollectionChanged oldItems)
+            {
+                CollectionChangedEventManager.RemoveHandler(oldItems, ItemsChanged);
+            }
+            if (e.NewValue is INotifyCollectionChanged newItems)
+            {
+                CollectionChangedEventManager.AddHandler(newItems, ItemsChanged);
+            }
+        }
+
+        private void ItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Redraw();
+
+        // The series' logical parent is its diagram, whose logical parent is the chart.
+        private void Redraw()
+        {
+            Dispatcher.BeginInvoke(new Action(() => ((Parent as FrameworkElement)?.Parent as ChartControl)?.InvalidateVisual()));
+        }
 
         internal List<Point> GetPoints()
         {
