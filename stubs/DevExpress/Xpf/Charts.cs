@@ -312,7 +312,7 @@ namespace DevExpress.Xpf.Charts
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
             base.OnPropertyChanged(e);
-            if (e.Property == DataSourceProperty || e.Property == VisibilityProperty)
+            if (e.Property == VisibilityProperty)
             {
                 Redraw();
             }
@@ -328,6 +328,7 @@ namespace DevExpress.Xpf.Charts
             {
                 CollectionChangedEventManager.AddHandler(newItems, ItemsChanged);
             }
+            Redraw();
         }
 
         private void ItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Redraw();
