@@ -18,6 +18,10 @@ namespace TELVANOR.TDLControl.UI.Converters
                 // Looks up the field named by the value's text, so the value is expected to be a
                 // single enum member.
                 FieldInfo fi = value.GetType().GetField(value.ToString());
+                if (fi == null)
+                {
+                    return value;
+                }
                 // A Description attribute wins over EnumValueAttribute when both are present.
                 if (Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)) is DescriptionAttribute attribute)
                 {
