@@ -108,9 +108,11 @@ namespace TELVANOR.TDLControl.UI
             void handler(object sender, DialogCloseRequestedEventArgs e)
             {
                 viewModel.CloseRequested -= handler;
+                dialog.Close();
             }
 
-            // No owner and no close request handling; the view model cannot close this window.
+            // No owner; a close request from the view model closes this window.
+            viewModel.CloseRequested += handler;
             dialog.DataContext = viewModel;
             HandOnClosing(dialog, viewModel);
             // Returns at once, without waiting for the window to close.
