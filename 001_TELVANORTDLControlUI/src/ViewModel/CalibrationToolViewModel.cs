@@ -747,7 +747,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     }
                     if (MtAnalyzerComManager.StartOnePointCalibration(AdjustCalSelector, GasPpm, CalTemperature, CalPressure, CalPathLength))
                     {
-                        CanSetPPM = true;
+                        CanSetENV = true;
+                        CanSetPPM = false;
                         CanStore = false;
                     }
                     GetAnalogOutHolder();
