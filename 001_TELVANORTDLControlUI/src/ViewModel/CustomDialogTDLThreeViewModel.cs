@@ -243,6 +243,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                                 }
                             }
                         }
+                        else
+                        {
+                            return false;
+                        }
                     }
                 }
             }
