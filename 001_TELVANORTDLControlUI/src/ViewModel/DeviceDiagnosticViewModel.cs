@@ -546,25 +546,31 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         CanUpdateTabControl = false;
                         App.Current.Dispatcher.Invoke(new Action(() =>
                         {
-                            App.CreatingDiagnosticFile = true;
-                            Messenger.Send(new ScreenCaptureMainWindowMessage());
-                            var index = 0;
-                            // TabControl is only set by a tab-change message, so this depends on
-                            // one having arrived before the report is created.
-                            foreach (DXTabItem tabitem in TabControl.Items)
+                            try
                             {
-                                if (tabitem.Visibility == Visibility.Visible)
+                                App.CreatingDiagnosticFile = true;
+                                Messenger.Send(new ScreenCaptureMainWindowMessage());
+                                var index = 0;
+                                // TabControl is only set by a tab-change message, so this depends on
+                                // one having arrived before the report is created.
+                                foreach (DXTabItem tabitem in TabControl.Items)
                                 {
-                                    index++;
-                                    Messenger.Send(new ChangeTabItemMessage(index));
-                                    Messenger.Send(new ScreenCaptureSelectedTabItemMessage(index));
+                                    if (tabitem.Visibility == Visibility.Visible)
+                                    {
+                                        index++;
+                                        Messenger.Send(new ChangeTabItemMessage(index));
+                                        Messenger.Send(new ScreenCaptureSelectedTabItemMessage(index));
+                                    }
                                 }
+                                // Sent last so the CSV is built after all screenshots have been
+                                // requested.
+                                Messenger.Send(new CreateDiagnosticCSVFileMessage(CustomDialogReportSelectionViewModel?.QuestionnaireInfo));
                             }
-                            // Sent last so the CSV is built after all screenshots have been
-                            // requested.
-                            Messenger.Send(new CreateDiagnosticCSVFileMessage(CustomDialogReportSelectionViewModel?.QuestionnaireInfo));
-                            CanUpdateTabControl = true;
-                            App.CreatingDiagnosticFile = false;
+                            finally
+                            {
+                                CanUpdateTabControl = true;
+                                App.CreatingDiagnosticFile = false;
+                            }
                         }));
                     }
 
