@@ -469,6 +469,12 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
             // to the manager's fields.
             PressureReading = args.TDL_Diagnostic.I_P_4_20;
             TemperatureReading = args.TDL_Diagnostic.I_T_4_20;
+            OnPropertyChanged(nameof(IsPressureReadingBelowLowerLimit));
+            OnPropertyChanged(nameof(IsPressureReadingWithinRange));
+            OnPropertyChanged(nameof(IsPressureReadingAboveUpperLimit));
+            OnPropertyChanged(nameof(IsTemperatureReadingBelowLowerLimit));
+            OnPropertyChanged(nameof(IsTemperatureReadingWithinRange));
+            OnPropertyChanged(nameof(IsTemperatureReadingAboveUpperLimit));
 
         }
         catch (Exception ex)
@@ -504,6 +510,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         }
         catch (Exception ex)
         {
+            IsReadInProgress = false;
             LogManager.WriteError(string.Empty, ex);
         }
     }
