@@ -365,14 +365,18 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     }
                     MtAnalyzerComManager.FactoryAdjustmentModel.SetOriginalFactoryAdjustmentData();
                 }
-                // Not reached if an exception occurs, which would leave later user edits unsent
-                // until the next load.
+                // Also reset in the finally block if an exception occurs, so later user edits
+                // are still sent to the device.
                 IsReadInProgress = false;
                 NotifyAllPropertyChanged();
             }
             catch (Exception ex)
             {
                 LogManager.WriteError(string.Empty, ex);
+            }
+            finally
+            {
+                IsReadInProgress = false;
             }
         }
     }
