@@ -735,13 +735,13 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             get
             {
-                // Major and minor versions are checked separately, so both must pass: 7.1 and 8.3
-                // qualify, but 8.0 does not because its minor version is below 1.
+                // Firmware 7.1 or newer qualifies: 7.1, 8.0 and 8.3 qualify, but 7.0 does not.
                 return (EGasCalStatus > 0
                        && MtAnalyzerComManager != null
                        && MtAnalyzerComManager.DeviceInfoModel != null
-                       && MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion >= 7
-                       && MtAnalyzerComManager.DeviceInfoModel.FirmwareMinorVersion >= 1
+                       && (MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion > 7
+                           || (MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion == 7
+                               && MtAnalyzerComManager.DeviceInfoModel.FirmwareMinorVersion >= 1))
                        && MtAnalyzerComManager.DeviceMetaData.SensorType != SensorTypes.ST_ELECTRO_LOW_CONCN);
             }
         }
