@@ -102,9 +102,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     return false;
                 }
-                // Both the major and minor versions must meet their limits on their own terms, so
-                // version 8.0 fails this test while 7.1 passes.
-                return MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion >= 7 && (MtAnalyzerComManager.DeviceInfoModel.FirmwareMinorVersion >= 1);
+                // The major version is compared first and the minor version only when the major is
+                // 7, so version 8.0 and 7.1 both pass this test.
+                return MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion > 7 || (MtAnalyzerComManager.DeviceInfoModel.FirmwareMajorVersion == 7 && MtAnalyzerComManager.DeviceInfoModel.FirmwareMinorVersion >= 1);
             }
         }
 
