@@ -639,8 +639,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // persist between openings. ResetCustomDialogAdjustMinMaxValue refreshes them
                     // before each display.
                     this.customDialogAdjustMinMaxValueViewModel = App.Current.Services.GetService(typeof(CustomDialogAdjustMinMaxValueViewModel)) as CustomDialogAdjustMinMaxValueViewModel;
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    if (this.customDialogAdjustMinMaxValueViewModel != null)
+                    {
+                        this.customDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
+                        this.customDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    }
                 }
 
                 return this.customDialogAdjustMinMaxValueViewModel;
@@ -1125,6 +1128,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 if (this.MeasurementDataPoints.Count == this.SimulationDataPoints.Count)
                 {
                     copyText += Resources.WavelengthSimulation + "\t" + Resources.AbsorptionSimulation + "\n";
+                }
+                else
+                {
+                    copyText += "\n";
                 }
 
                 CsvExport<DataPoint> csvExport = new();
