@@ -194,11 +194,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     if (IsServiceUser || IsExpertUser)
                     {
-                        // Returning here skips the IsBusy reset, so a busy flag raised by the tab
-                        // worker stays set if the device drops or no diagram event has arrived
-                        // yet.
+                        // The busy flag is cleared before returning, so the view does not stay
+                        // busy if the device drops or no diagram event has arrived yet.
                         if (ConnectionState == false || args == null || DeviceMetaData == null)
                         {
+                            IsBusy = false;
                             return;
                         }
 
@@ -270,7 +270,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             if (ConnectionState == true)
             {
                 // Set before the update so the view shows a busy state; SetPeakData clears it
-                // again unless it returns early or throws.
+                // again unless it throws.
                 IsBusy = true;
                 SetPeakData(LastDiagramEvent);
                 IsTabOpenedFirstTime = false;
