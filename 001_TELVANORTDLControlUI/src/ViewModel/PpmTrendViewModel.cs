@@ -1013,6 +1013,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 			{
 				LogManager.WriteErrorInDebugMode("Start PpmTrendViewModel->Receive->ResetAllTrendsMessage");
 
+				this.TempMinLeft = 0;
+				this.TempMaxLeft = 0;
+				this.TempMinRight = 0;
+				this.TempMaxRight = 0;
 				this.LoadDefaultData();
 				// CanResetZoomLevel stays true until the next range calculation finds data.
 				this.CanResetZoomLevel = true;
