@@ -378,18 +378,21 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             try
             {
-                // This checks the cached connection state before it takes the state from the
-                // message. The message's state is applied inside the queued action, ahead of the
-                // data read.
-                if (ConnectionState)
+                // The message's state is applied inside the queued action, ahead of the data read
+                // on connect or the defaults on disconnect.
+                App.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    App.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    ConnectionState = message.State;
+                    if (ConnectionState)
                     {
-                        ConnectionState = message.State;
                         SetRawResultData(message);
-                        ActivateAnalogOut();
-                    }));
-                }
+                    }
+                    else
+                    {
+                        LoadDefaultData();
+                    }
+                    ActivateAnalogOut();
+                }));
             }
             catch (Exception ex)
             {
@@ -407,8 +410,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {                
                 // The read flag has to be set before the setters below run, so values read from
                 // the device are cached but not written back. It is cleared only after the
-                // originals are captured. If an exception occurs it stays set, because the catch
-                // does not reset it.
+                // originals are captured, or by the catch if an exception occurs.
                 IsReadInProgress = true;
                 MacAddress = MacAddressConverter.GetString(args.MacAddress);
 
@@ -425,6 +427,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception ex)
             {
+                IsReadInProgress = false;
                 LogManager.WriteError(string.Empty, ex);
             }
         }
