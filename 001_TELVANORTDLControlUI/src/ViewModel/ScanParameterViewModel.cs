@@ -235,7 +235,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         {
             get
             {
-                var originalValue = MtAnalyzerComManager?.GetIntOldValue("T-Laser Set");
+                var originalValue = MtAnalyzerComManager?.ScanParameterModel?.OriginalTLaserSet;
                 if (originalValue.HasValue)
                 {
                     // The value counts as changed only when it differs from the old value by 0.001
@@ -1413,6 +1413,16 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         DeviceMetaData.EnableFilterView = enableFilterView;
                     }
 
+                    if (MtAnalyzerComManager.GetTDLParam_long("Start Index", out int startIndex, IsTabOpenedFirstTime))
+                    {
+                        DeviceMetaData.StartIndex = startIndex;
+                    }
+
+                    if (MtAnalyzerComManager.GetTDLParam_long("Sample Nr", out int sampleCount, IsTabOpenedFirstTime))
+                    {
+                        DeviceMetaData.SampleCount = sampleCount;
+                    }
+
                     if (MtAnalyzerComManager.GetTDLParam_long("meas_int_ms", out int measIntMs, IsTabOpenedFirstTime))
                     {
                         DeviceMetaData.MeasIntMs = measIntMs;
@@ -1479,9 +1489,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// </summary>
         private void SetTLaserSet()
         {
-            // The flag is raised so that assigning TLaserSet below only updates the cache and the
-            // change flag, without writing the value back to the device through the setter.
-            IsReadInProgress = true;
+            // The cache and the change flag are updated directly below, so nothing is written back
+            // to the device and the shared read flag is left untouched.
 
             // The device is read again only when the stored set value equals -1.0f. Any other
             // stored value is used as it is, without a device round trip.
@@ -1493,9 +1502,13 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
             }
 
-            TLaserSet = DeviceMetaData.TLaserSet;
-
-            IsReadInProgress = false;
+            float tLaserSetValue = DeviceMetaData.TLaserSet;
+            if (Math.Abs(MtAnalyzerComManager.TLaserSet - tLaserSetValue) >= 0.001f)
+            {
+                MtAnalyzerComManager.TLaserSet = tLaserSetValue;
+                OnPropertyChanged(nameof(TLaserSet));
+                OnPropertyChanged(nameof(HasTLaserSetValueChanged));
+            }
         }
 
         /// <summary>
