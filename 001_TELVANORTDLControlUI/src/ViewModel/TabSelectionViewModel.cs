@@ -315,10 +315,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         {
                             this.Messenger.Unregister<RawdataEventArgs>(this);
                             bool isFilterView = false;
-                            if (this.MtAnalyzerComManager.SetTDLParam_bool("filter_view", ref isFilterView, false))
-                            {
-                                this.Messenger.Register<RawdataEventArgs>(this);
-                            }
+                            this.MtAnalyzerComManager.SetTDLParam_bool("filter_view", ref isFilterView, false);
+                            this.Messenger.Register<RawdataEventArgs>(this);
                         }
                     }
                     else if (CSVRawData.Count == NoOfFilesToCreate)
