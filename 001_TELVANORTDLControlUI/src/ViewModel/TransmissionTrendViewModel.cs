@@ -285,8 +285,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // The dialog model is created once and reused; this chart only ever has a left
                     // axis, so the right axis is hidden.
                     customDialogAdjustMinMaxValueViewModel = App.Current.Services.GetService(typeof(CustomDialogAdjustMinMaxValueViewModel)) as CustomDialogAdjustMinMaxValueViewModel;
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    if (customDialogAdjustMinMaxValueViewModel != null)
+                    {
+                        customDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
+                        customDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    }
                 }
                 return customDialogAdjustMinMaxValueViewModel;
             }
