@@ -97,7 +97,7 @@ namespace TELVANOR.TDLControl.BusinessLayer
             var transmissionDataPoints = new ObservableCollection<DataPoint>();
             for (int peakIndex = 0; peakIndex < rawDataValuesList.Count; peakIndex++)
             {
-                var transmissionPointValue = rawDataValuesList[peakIndex] / (intercept + slope * peakIndex);
+                var transmissionPointValue = rawDataValuesList[peakIndex] / (intercept + slope * rawDataArgumentsList[peakIndex]);
                 var dataPoint =
                     new DataPoint(peakIndex, transmissionPointValue);
                 transmissionDataPoints.Add(dataPoint);
