@@ -252,10 +252,9 @@ namespace TELVANOR.TDLControl.Common
         public const string ValueSeperator = "-";
         public const string ColNameSerialNumber = "SerialNumber";
         /// <summary>
-        /// Lowercase mm means minutes, so this yields minutes, then day, year and time, rather than
-        /// a month.
+        /// Uppercase MM means month, so this yields month, then day, year and time.
         /// </summary>
-        public const string FullDateTimeFormat = "mmddyyyy_HHmmss";
+        public const string FullDateTimeFormat = "MMddyyyy_HHmmss";
         public const string ChartImages = "ChartImages";
         public const string TroubleShootingReport = "Troubleshooting";
         public const string ServiceReport = "Service";
