@@ -56,11 +56,15 @@ namespace TELVANOR.TDLControl.Common
                     if (displayChartProperty.ContainsKey(sectionName))
                     {
                         // This mutates the shared args object in place. Only the ignore section
-                        // changes it, and each call shifts it again, so the order of sections in
-                        // the list affects the window used for later sections.
+                        // changes it, and the original window is put back after reading it, so
+                        // later sections use the unshifted window.
+                        int originalStartIndex = graphCollectionIgnoreArgs.StartIndex;
+                        int originalIndexLength = graphCollectionIgnoreArgs.IndexLength;
                         RecalculateStartIndexAndIndexLength(sectionName, graphCollectionIgnoreArgs);
                         int ignoreStartIndex = graphCollectionIgnoreArgs.StartIndex;
                         int ignoreEndIndex = graphCollectionIgnoreArgs.IndexLength;
+                        graphCollectionIgnoreArgs.StartIndex = originalStartIndex;
+                        graphCollectionIgnoreArgs.IndexLength = originalIndexLength;
 
                         double noiseValue = CalculateNoiseValue(graphData, ignoreStartIndex, ignoreEndIndex);
 
@@ -237,9 +241,8 @@ namespace TELVANOR.TDLControl.Common
             }
 
             XYDiagram2D xyDiagram = diagram;
-            // Arguments are passed as (max, min). This only holds if the chart library orders the
-            // pair itself.
-            xyDiagram.ActualAxisX.ActualWholeRange.SetMinMaxValues(maxValue, minValue);
+            // Arguments are passed as (min, max), matching the Y axes.
+            xyDiagram.ActualAxisX.ActualWholeRange.SetMinMaxValues(minValue, maxValue);
 
             double minYValueToPlot = minYValue;
             double maxYValueToPlot = 0;
