@@ -76,14 +76,26 @@ namespace TELVANOR.TDLControl.Tests
             Assert.Equal(("2024-01-02", 1.5f, 0.25f, "1"), (row.Date, row.Slope, row.AbsAbsolute, row.UnitsAbsorption));
         }
 
-        [Fact]
-        public void PropertyFilesGiveRowsOrderedBySectionWithMeanAndDeviation()
+        [Theory]
+        [InlineData("en-US")]
+        [InlineData("de-DE")] // a comma decimal separator on the PC
+        public void PropertyFilesGiveRowsOrderedBySectionWithMeanAndDeviation(string culture)
         {
             Write("Select_1_Measurement.txt", "nsl\tanalysismode", "10.0\tAuto");
             Write("Select_2_Measurement.txt", "nsl\tanalysismode", "30.0\tauto");
             Write("Select_Device_info.txt", "SerialNumber", "G500-1");
 
-            var rows = ReadPDFFileData.GetTDLPropertyData(folder, null);
+            var pcCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            IList<DisplayPDFData> rows;
+            try
+            {
+                rows = ReadPDFFileData.GetTDLPropertyData(folder, null);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = pcCulture;
+            }
 
             Assert.Equal(new[] { "Device_info:SerialNumber=G500-1", "Measurement:analysismode=Auto", "Measurement:nsl=20.0000" },
                 rows.Select(r => $"{r.Section}:{r.Key}={r.Value}"));

@@ -281,8 +281,8 @@ public static class ReadPDFFileData
                 float currentValue = 0f;
                 // If either value fails to parse, the row is left unchanged and the counter does
                 // not advance.
-                var isExistingValueParsed = float.TryParse(displayPDFData.Value, out float existingValue);
-                if (isExistingValueParsed && float.TryParse(value, out currentValue))
+                var isExistingValueParsed = float.TryParse(displayPDFData.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float existingValue);
+                if (isExistingValueParsed && float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out currentValue))
                 {
                     displayPDFData.CalculatedMeanCount++;
                     float sumData = existingValue + currentValue;
@@ -833,7 +833,7 @@ public static class ReadPDFFileData
                                 float floatValue = 0f;
                                 // Only decimal-looking text is reformatted to four places.
                                 // Integers and status text stay as written.
-                                if (float.TryParse(value, out floatValue) && value.Contains("."))
+                                if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue) && value.Contains("."))
                                 {
                                     value = floatValue.ToString("F4", CultureInfo.InvariantCulture);
                                 }
