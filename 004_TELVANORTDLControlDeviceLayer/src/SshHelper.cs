@@ -84,15 +84,15 @@ namespace TELVANOR.TDLControl.DeviceLayer
                     client.RunCommand("cd /home/update/ && tar -xf " + ShellQuote(inputZipFileName));
 
                     client.RunCommand(@"mv /home/update/tdl3Collect/alsd_tdl3 /etc/init.d/");
-                    client.RunCommand(@"chmod 777 /etc/init.d/alsd_tdl3");
+                    client.RunCommand(@"chmod 755 /etc/init.d/alsd_tdl3");
                     client.RunCommand(@"mv /home/update/tdl3Collect/collect_tdl3_loop.sh /etc/init.d/");
-                    client.RunCommand(@"chmod 777 /etc/init.d/collect_tdl3_loop.sh");
+                    client.RunCommand(@"chmod 755 /etc/init.d/collect_tdl3_loop.sh");
                     client.RunCommand("rm -r /home/update/tdl3Collect");
                     client.RunCommand("rm -r " + ShellQuote("/home/update/" + inputZipFileName));
 
-                    // collectTime is formatted with the current culture, so a fractional value may
-                    // come out with a comma as decimal separator.
-                    string command = string.Format("/etc/init.d/alsd_tdl3 start {0}s {1}", collectTime, ShellQuote(outputTDL3Filename));
+                    // collectTime is formatted with the invariant culture, so a fractional value
+                    // always uses a dot as decimal separator.
+                    string command = string.Format(CultureInfo.InvariantCulture, "/etc/init.d/alsd_tdl3 start {0}s {1}", collectTime, ShellQuote(outputTDL3Filename));
                     client.RunCommand(command);
 
                     client.Disconnect();
