@@ -878,7 +878,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             try
             {
                 // Marks the read so EGasCalStatus assignments during it are not treated as user
-                // edits; this flag is not cleared if an exception is thrown before the end.
+                // edits.
                 IsReadInProgress = true;
                 // The status is only applied when the device read succeeds; on failure the current
                 // status is kept.
@@ -896,6 +896,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception ex)
             {
+                IsReadInProgress = false;
                 LogManager.WriteError(string.Empty, ex);
             }
 
@@ -952,13 +953,13 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         MtAnalyzerComManager.FactoryCalibrationModel.SetOriginalFactoryCalibrationModelData();
                     }
                 }
-                // Cleared before notifying so later edits are written to the device; an exception
-                // above leaves the flag set.
+                // Cleared before notifying so later edits are written to the device.
                 IsReadInProgress = false;
                 NotifyAllPropertyChanged();
             }
             catch (Exception ex)
             {
+                IsReadInProgress = false;
                 LogManager.WriteError(string.Empty, ex);
             }
         }

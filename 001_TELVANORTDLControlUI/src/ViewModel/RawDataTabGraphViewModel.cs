@@ -659,6 +659,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
             catch (Exception ex)
             {
+                IsReadInProgress = false;
                 LogManager.WriteError(string.Empty, ex);
             }
         }
