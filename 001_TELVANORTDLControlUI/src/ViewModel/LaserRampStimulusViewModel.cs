@@ -518,8 +518,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 if (customDialogAdjustMinMaxValueViewModel == null)
                 {
                     customDialogAdjustMinMaxValueViewModel = App.Current.Services.GetService(typeof(CustomDialogAdjustMinMaxValueViewModel)) as CustomDialogAdjustMinMaxValueViewModel;
-                    CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
-                    CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    if (customDialogAdjustMinMaxValueViewModel != null)
+                    {
+                        customDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
+                        customDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    }
                 }
                 return customDialogAdjustMinMaxValueViewModel;
             }

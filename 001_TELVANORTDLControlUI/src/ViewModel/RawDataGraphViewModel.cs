@@ -362,8 +362,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     customDialogAdjustMinMaxValueViewModel = App.Current.Services.GetService(typeof(CustomDialogAdjustMinMaxValueViewModel)) as CustomDialogAdjustMinMaxValueViewModel;
                     // Set only on first creation; ResetCustomDialogAdjustMinMaxValue sets these
                     // again before each dialog opens.
-                    CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
-                    CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    if (customDialogAdjustMinMaxValueViewModel != null)
+                    {
+                        customDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
+                        customDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    }
                 }
                 return customDialogAdjustMinMaxValueViewModel;
             }

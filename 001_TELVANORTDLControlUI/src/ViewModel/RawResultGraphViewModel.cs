@@ -376,8 +376,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // The axis flags are set only once, when the dialog view model is first
                     // resolved. ResetCustomDialogAdjustMinMaxValue sets them again before each
                     // showing.
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
-                    this.CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    if (this.customDialogAdjustMinMaxValueViewModel != null)
+                    {
+                        this.customDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
+                        this.customDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
+                    }
                 }
 
                 return this.customDialogAdjustMinMaxValueViewModel;
