@@ -778,6 +778,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             try
             {
                 LogManager.WriteErrorInDebugMode("Start ExternalInGraphViewModel->Receive->ResetAllTrendsMessage");
+                TempMinLeft = 0;
+                TempMaxLeft = 0;
+                TempMinRight = 0;
+                TempMaxRight = 0;
                 // LoadDefaultData is queued on the dispatcher, so the flags below are already set
                 // when the clear runs; CanResetZoomLevel makes the next flush size axes to the
                 // data.

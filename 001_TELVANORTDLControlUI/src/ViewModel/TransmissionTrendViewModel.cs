@@ -523,6 +523,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             try
             {
                 LogManager.WriteErrorInDebugMode("Start TransmissionTrendViewModel->Receive->ResetAllTrendsMessage");
+                TempMinLeft = 0;
+                TempMaxLeft = 0;
                 // The clearing is queued on the dispatcher, while the zoom flags below change at
                 // once; the next flush then recomputes the range from fresh data.
                 LoadDefaultData();
