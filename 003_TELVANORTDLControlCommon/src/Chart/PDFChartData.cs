@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace TELVANOR.TDLControl.Common.Chart
 {
     public class PDFChartData
@@ -34,14 +36,14 @@ namespace TELVANOR.TDLControl.Common.Chart
             X = x;
             double db1;
             // Text that cannot be parsed leaves Y at 0 instead of throwing.
-            if(double.TryParse(y,out db1))
+            if(double.TryParse(y, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out db1))
             {
                 Y = db1;
             }
 
             double db2;
             // An empty or unparsable y1 leaves Y1 at its default of 0.
-            if (double.TryParse(y1, out db2))
+            if (double.TryParse(y1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out db2))
             {
                 Y1 = db2;
             }

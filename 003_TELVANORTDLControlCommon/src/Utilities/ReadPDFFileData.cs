@@ -330,7 +330,7 @@ public static class ReadPDFFileData
             {
                 // The name existingValue holds the incoming value. The stored Y is the existing
                 // one.
-                var isExistingValueParsed = double.TryParse(value, out double existingValue);
+                var isExistingValueParsed = double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double existingValue);
                 if (isExistingValueParsed)
                 {
                     pdfChartData.CalculatedMeanCount++;
@@ -739,7 +739,7 @@ public static class ReadPDFFileData
             if (propertyInfo.PropertyType == typeof(float?))
             {
                 float floatValue = 0f;
-                if (float.TryParse(value, out floatValue))
+                if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
                 {
                     propertyInfo.SetValue(dataPeakHistory, floatValue);
                 }
@@ -1088,7 +1088,7 @@ public static class ReadPDFFileData
 
         for (int columnIndex = 0; columnIndex < values.Length; columnIndex++)
         {
-            if (double.TryParse(values[columnIndex], out double convertedValue))
+            if (double.TryParse(values[columnIndex], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double convertedValue))
             {
                 // Values are rounded to four places. Non-numeric fields and unknown column names
                 // are skipped.
