@@ -962,7 +962,7 @@ namespace TELVANOR.TDLControl.UI
             {
                 // Changes of 0.0001 or less are ignored. For example, moving Center from 1.00000
                 // to 1.00005 does not reach the model.
-                if (Math.Abs(spectralRangeModel.Center - value) > 0.0001f)
+                if (Math.Abs(spectralRangeModel.Center - value) > Constants.SpectralWavelengthTolerance)
                 {
                     spectralRangeModel.Center = value;
                 }
@@ -982,7 +982,7 @@ namespace TELVANOR.TDLControl.UI
             {
                 // Range uses a tolerance a hundred times smaller (0.000001), so much smaller
                 // changes still reach the model.
-                if (Math.Abs(spectralRangeModel.Range - value) > 0.000001f)
+                if (Math.Abs(spectralRangeModel.Range - value) > Constants.SpectralRangeTolerance)
                 {
                     spectralRangeModel.Range = value;
                 }
@@ -1000,7 +1000,7 @@ namespace TELVANOR.TDLControl.UI
             get => spectralRangeModel.Start;
             set
             {
-                if (Math.Abs(spectralRangeModel.Start - value) > 0.0001f)
+                if (Math.Abs(spectralRangeModel.Start - value) > Constants.SpectralWavelengthTolerance)
                 {
                     spectralRangeModel.Start = value;
                 }
@@ -1018,7 +1018,7 @@ namespace TELVANOR.TDLControl.UI
             get => spectralRangeModel.Stop;
             set
             {
-                if (Math.Abs(spectralRangeModel.Stop - value) > 0.0001f)
+                if (Math.Abs(spectralRangeModel.Stop - value) > Constants.SpectralWavelengthTolerance)
                 {
                     spectralRangeModel.Stop = value;
                 }

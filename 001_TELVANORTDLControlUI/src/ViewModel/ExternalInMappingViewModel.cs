@@ -96,7 +96,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         {
             // Changes under 0.1 are ignored. This stops binding round-trips and repeated reads
             // from re-sending an equal value, e.g. 100.0 then 100.05.
-            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.PressureLowerLimit - value) < 0.1f)
+            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.PressureLowerLimit - value) < Constants.ExternalInTolerance)
             {
                 return;
             }
@@ -143,7 +143,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
             // Null when there is no manager or no previous value for the key; the result is then
             // false. Differences of 0.1 or more count as a change, e.g. 10.0 against 10.5.
             float? valueOld = MtAnalyzerComManager?.GetFloatOldValue("mbar@4mA");
-            return valueOld.HasValue && Math.Abs(PressureLowerLimit - valueOld.Value) >= 0.1f;
+            return valueOld.HasValue && Math.Abs(PressureLowerLimit - valueOld.Value) >= Constants.ExternalInTolerance;
         }
     }
 
@@ -160,7 +160,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         }
         set
         {
-            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.PressureUpperLimit - value) < 0.1f)
+            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.PressureUpperLimit - value) < Constants.ExternalInTolerance)
             {
                 return;
             }
@@ -200,7 +200,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         get
         {
             float? valueOld = MtAnalyzerComManager?.GetFloatOldValue("mbar@20mA");
-            return valueOld.HasValue && Math.Abs(PressureUpperLimit - valueOld.Value) >= 0.1f;
+            return valueOld.HasValue && Math.Abs(PressureUpperLimit - valueOld.Value) >= Constants.ExternalInTolerance;
         }
     }
 
@@ -235,7 +235,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         }
         set
         {
-            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.TemperatureLowerLimit - value) < 0.1f)
+            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.TemperatureLowerLimit - value) < Constants.ExternalInTolerance)
             {
                 return;
             }
@@ -275,7 +275,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         get
         {
             float? valueOld = MtAnalyzerComManager?.GetFloatOldValue("temp@4mA");
-            return valueOld.HasValue && Math.Abs(TemperatureLowerLimit - valueOld.Value) >= 0.1f;
+            return valueOld.HasValue && Math.Abs(TemperatureLowerLimit - valueOld.Value) >= Constants.ExternalInTolerance;
         }
     }
 
@@ -292,7 +292,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         }
         set
         {
-            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.TemperatureUpperLimit - value) < 0.1f)
+            if (MtAnalyzerComManager == null || Math.Abs(MtAnalyzerComManager.TemperatureUpperLimit - value) < Constants.ExternalInTolerance)
             {
                 return;
             }
@@ -332,7 +332,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         get
         {
             float? valueOld = MtAnalyzerComManager?.GetFloatOldValue("temp@20mA");
-            return valueOld.HasValue && Math.Abs(TemperatureUpperLimit - valueOld.Value) >= 0.1f;
+            return valueOld.HasValue && Math.Abs(TemperatureUpperLimit - valueOld.Value) >= Constants.ExternalInTolerance;
         }
     }
 

@@ -230,7 +230,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {
                 // Differences under 0.1 count as unchanged. If the current value is 10.0 and 10.05
                 // is set, nothing is written and no change is raised, so finer steps are dropped.
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPercentLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPercentLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -248,7 +248,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.ConcentrationPercentUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPercentUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPercentUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -268,7 +268,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TransmissionLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TransmissionLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TransmissionLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -286,7 +286,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TransmissionUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TransmissionUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TransmissionUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -306,7 +306,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.ConcentrationPpmLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPpmLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPpmLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -324,7 +324,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.ConcentrationPpmUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPpmUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.ConcentrationPpmUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -342,7 +342,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.PressureMbarLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressureMbarLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressureMbarLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -360,7 +360,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.PressureMbarUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressureMbarUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressureMbarUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -378,7 +378,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TemperatureFahrenheitLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureFahrenheitLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureFahrenheitLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -397,7 +397,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TemperatureFahrenheitUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureFahrenheitUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureFahrenheitUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -416,7 +416,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.PressurePsiLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressurePsiLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressurePsiLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -435,7 +435,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.PressurePsiUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressurePsiUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.PressurePsiUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -454,7 +454,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TemperatureCelsiusLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureCelsiusLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureCelsiusLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -472,7 +472,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.TemperatureCelsiusUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureCelsiusUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.TemperatureCelsiusUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -490,7 +490,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.DaysLowerLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.DaysLowerLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.DaysLowerLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -508,7 +508,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.DaysUpperLimit : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.DaysUpperLimit - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.DaysUpperLimit - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -526,7 +526,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.HoldValueChannel1 : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.HoldValueChannel1 - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.HoldValueChannel1 - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }
@@ -544,7 +544,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get => MtAnalyzerComManager != null ? MtAnalyzerComManager.HoldValueChannel2 : 0;
             set
             {
-                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.HoldValueChannel2 - value) < 0.1f)
+                if (MtAnalyzerComManager is null || Math.Abs(MtAnalyzerComManager.HoldValueChannel2 - value) < Constants.ExternalOutTolerance)
                 {
                     return;
                 }

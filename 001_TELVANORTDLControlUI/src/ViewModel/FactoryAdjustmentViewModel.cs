@@ -65,7 +65,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
 
-                if (Math.Abs(MtAnalyzerComManager.CustomerAdjustmentG1 - value) < 0.001f)
+                if (Math.Abs(MtAnalyzerComManager.CustomerAdjustmentG1 - value) < Constants.FactoryAdjustmentTolerance)
                 {
                     return;
                 }
@@ -107,7 +107,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 var localValue = MtAnalyzerComManager?.GetFloatOldValue("custom_sratio");
-                return localValue != null && Math.Abs(CustomerAdjustmentG1 - (float)localValue) >= 0.001f;
+                return localValue != null && Math.Abs(CustomerAdjustmentG1 - (float)localValue) >= Constants.FactoryAdjustmentTolerance;
             }
         }
 
@@ -121,7 +121,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
 
-                if (Math.Abs(MtAnalyzerComManager.CustomerAdjustmentG2 - value) < 0.001f)
+                if (Math.Abs(MtAnalyzerComManager.CustomerAdjustmentG2 - value) < Constants.FactoryAdjustmentTolerance)
                 {
                     return;
                 }
@@ -158,7 +158,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 var localValue = MtAnalyzerComManager?.GetFloatOldValue("custom_sratio2");
-                return localValue != null && Math.Abs(CustomerAdjustmentG2 - (float)localValue) >= 0.001f;
+                return localValue != null && Math.Abs(CustomerAdjustmentG2 - (float)localValue) >= Constants.FactoryAdjustmentTolerance;
             }
         }
 
@@ -172,7 +172,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
 
-                if (Math.Abs(MtAnalyzerComManager.TransmissionAdjustment - value) < 0.001f)
+                if (Math.Abs(MtAnalyzerComManager.TransmissionAdjustment - value) < Constants.FactoryAdjustmentTolerance)
                 {
                     return;
                 }
@@ -209,7 +209,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 var localValue = MtAnalyzerComManager?.GetFloatOldValue("TRS_weight");
-                return localValue != null && Math.Abs(TransmissionAdjustment - (float)localValue) >= 0.001f;
+                return localValue != null && Math.Abs(TransmissionAdjustment - (float)localValue) >= Constants.FactoryAdjustmentTolerance;
             }
         }
 

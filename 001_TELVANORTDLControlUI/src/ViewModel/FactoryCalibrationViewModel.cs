@@ -197,7 +197,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // A change smaller than 0.01 is treated as no change, so neither the device nor
                 // the UI is touched; the same tolerance decides
                 // HasAnalogInTemperatureValueChanged, so the flag and the write agree.
-                if (Math.Abs(MtAnalyzerComManager.AnalogInTemperature - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.AnalogInTemperature - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -261,7 +261,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue("Cal_T_4_20");
                 // For example, an old value of 4.00 and a current value of 4.005 is not a change,
                 // while 4.00 against 4.01 is.
-                return floatValue != null && Math.Abs(AnalogInTemperature - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(AnalogInTemperature - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 
@@ -285,7 +285,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
                 // Same 0.01 tolerance and read-in-progress rule as AnalogInTemperature.
-                if (Math.Abs(MtAnalyzerComManager.AnalogInPressure - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.AnalogInPressure - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -337,7 +337,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue("Cal_P_4_20");
-                return floatValue != null && Math.Abs(AnalogInPressure - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(AnalogInPressure - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 
@@ -361,7 +361,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
                 // Same 0.01 tolerance and read-in-progress rule as AnalogInTemperature.
-                if (Math.Abs(MtAnalyzerComManager.Out1Offset - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.Out1Offset - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -411,7 +411,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue("Out 1 offset mA");
-                return floatValue != null && Math.Abs(Out1Offset - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(Out1Offset - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 
@@ -434,7 +434,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     return;
                 }
-                if (Math.Abs(MtAnalyzerComManager.Out1Slope - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.Out1Slope - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -489,7 +489,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             {
                 // Same leading-space parameter name as the Out1Slope write and read.
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue(" Out 1 slope mA");
-                return floatValue != null && Math.Abs(Out1Slope - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(Out1Slope - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 
@@ -513,7 +513,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
                 // Same 0.01 tolerance and read-in-progress rule as AnalogInTemperature.
-                if (Math.Abs(MtAnalyzerComManager.Out2Offset - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.Out2Offset - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -561,7 +561,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue("Out 2 offset mA");
-                return floatValue != null && Math.Abs(Out2Offset - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(Out2Offset - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 
@@ -585,7 +585,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     return;
                 }
                 // Same 0.01 tolerance and read-in-progress rule as AnalogInTemperature.
-                if (Math.Abs(MtAnalyzerComManager.Out2Slope - value) < 0.01f)
+                if (Math.Abs(MtAnalyzerComManager.Out2Slope - value) < Constants.FactoryCalibrationTolerance)
                 {
                     return;
                 }
@@ -633,7 +633,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             get
             {
                 float? floatValue = MtAnalyzerComManager?.GetFloatOldValue("Out 2 slope mA");
-                return floatValue != null && Math.Abs(Out2Slope - floatValue.Value) >= 0.01f;
+                return floatValue != null && Math.Abs(Out2Slope - floatValue.Value) >= Constants.FactoryCalibrationTolerance;
             }
         }
 

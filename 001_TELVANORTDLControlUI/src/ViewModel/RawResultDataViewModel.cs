@@ -147,7 +147,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
 
                 // Only send the new value to device if the difference (incl. rounding!) is greater than 1
-                if (Math.Abs(MtAnalyzerComManager.DelaySignal - value) < 1)
+                if (Math.Abs(MtAnalyzerComManager.DelaySignal - value) < Constants.RawResultDataTolerance)
                 {
                     return;
                 }
@@ -205,7 +205,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // With no manager or no stored old value this reports no change. Otherwise the
                 // same threshold of 1 applies, so 120 against a stored 119.5 still counts as
                 // unchanged.
-                return oldValue.HasValue ? Math.Abs(DelaySignal - oldValue.Value) >= 1 : false;
+                return oldValue.HasValue ? Math.Abs(DelaySignal - oldValue.Value) >= Constants.RawResultDataTolerance : false;
             }
         }
 
@@ -223,7 +223,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
 
                 // Only send the new value to device if the difference (incl. rounding!) is greater than 1                
-                if (Math.Abs(MtAnalyzerComManager.DelayReference - value) < 1)
+                if (Math.Abs(MtAnalyzerComManager.DelayReference - value) < Constants.RawResultDataTolerance)
                 {
                     return;
                 }
@@ -277,7 +277,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 var oldValue = MtAnalyzerComManager?.GetFloatOldValue("delay_ref [ns]");
                 // This mirrors HasDelaySignalChanged: with no stored old value the result is
                 // false, and the threshold is 1.
-                return oldValue.HasValue ? Math.Abs(DelayReference - oldValue.Value) >= 1 : false;
+                return oldValue.HasValue ? Math.Abs(DelayReference - oldValue.Value) >= Constants.RawResultDataTolerance : false;
             }
         }
 

@@ -174,7 +174,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                 // A change smaller than 0.001 counts as no change. For example, 25.0004 against a
                 // cached 25.0 returns here, with no device write and no notification.
-                if (Math.Abs(MtAnalyzerComManager.TLaserSet - value) < 0.001f)
+                if (Math.Abs(MtAnalyzerComManager.TLaserSet - value) < Constants.ScanParameterTolerance)
                 {
                     return;
                 }
@@ -240,7 +240,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     // The value counts as changed only when it differs from the old value by 0.001
                     // or more. With no old value, it is never shown as changed.
-                    return (Math.Abs(TLaserSet - originalValue.Value) >= 0.001f);
+                    return (Math.Abs(TLaserSet - originalValue.Value) >= Constants.ScanParameterTolerance);
                 }
                 return false;
             }
@@ -1503,7 +1503,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
 
             float tLaserSetValue = DeviceMetaData.TLaserSet;
-            if (Math.Abs(MtAnalyzerComManager.TLaserSet - tLaserSetValue) >= 0.001f)
+            if (Math.Abs(MtAnalyzerComManager.TLaserSet - tLaserSetValue) >= Constants.ScanParameterTolerance)
             {
                 MtAnalyzerComManager.TLaserSet = tLaserSetValue;
                 OnPropertyChanged(nameof(TLaserSet));
