@@ -345,7 +345,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
     {
         get
         {
-            if (PressureReading < 3.9f)
+            if (PressureReading < Constants.CurrentLowerLimit)
                 return true;
             return false;
         }
@@ -357,7 +357,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
         {
             // Both bounds are inclusive, so this is the exact complement of the below and above
             // checks.
-            if (PressureReading >= 3.9f && PressureReading <= 20.1f)
+            if (PressureReading >= Constants.CurrentLowerLimit && PressureReading <= Constants.CurrentUpperLimit)
                 return true;
             return false;
         }
@@ -367,7 +367,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
     {
         get
         {
-            if (PressureReading > 20.1f)
+            if (PressureReading > Constants.CurrentUpperLimit)
                 return true;
             return false;
         }
@@ -377,7 +377,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
     {
         get
         {
-            if (TemperatureReading < 3.9f)
+            if (TemperatureReading < Constants.CurrentLowerLimit)
                 return true;
             return false;
         }
@@ -387,7 +387,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
     {
         get
         {
-            if (TemperatureReading >= 3.9f && TemperatureReading <= 20.1f)
+            if (TemperatureReading >= Constants.CurrentLowerLimit && TemperatureReading <= Constants.CurrentUpperLimit)
                 return true;
             return false;
         }
@@ -397,7 +397,7 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
     {
         get
         {
-            if (TemperatureReading > 20.1f)
+            if (TemperatureReading > Constants.CurrentUpperLimit)
                 return true;
             return false;
         }

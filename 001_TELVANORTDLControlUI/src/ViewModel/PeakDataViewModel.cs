@@ -167,7 +167,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 TransitionDataCollection = new RangeObservableCollection<TransitionData>();
                 // Enumerable.Repeat places the same TransitionData instance in all eleven slots,
                 // so any edit to one placeholder shows in every row.
-                List<TransitionData> list = Enumerable.Repeat(new TransitionData(), 11).ToList();
+                List<TransitionData> list = Enumerable.Repeat(new TransitionData(), Constants.PeakTableRowCount).ToList();
                 if (list != null)
                 {
                     TransitionDataCollection?.AddRange(list);
@@ -227,7 +227,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         }
                         // Pads the list up to eleven rows with one shared blank instance; more
                         // than eleven peaks makes the count negative and Repeat throws.
-                        list.AddRange(Enumerable.Repeat(new TransitionData(), 11 - list.Count).ToList());
+                        list.AddRange(Enumerable.Repeat(new TransitionData(), Constants.PeakTableRowCount - list.Count).ToList());
 
                         // Limits grid rebuilds and the device read of FirstPeakIdx to roughly once
                         // per second; diagram events arriving in between are dropped, apart from
