@@ -19,7 +19,7 @@ namespace TELVANOR.TDLControl.BusinessLayer
     {
         public static int[] GetPeakPositionsForMeasurementGraph(Diagramm2EventArgs diagramm2EventArgs)
         {
-            var startWaveNumberPerCm = diagramm2EventArgs.SpectralRange.intercept;
+            var startWaveLengthNm = diagramm2EventArgs.SpectralRange.intercept;
             var measurementSampleCount = diagramm2EventArgs.Measurement.Length;
             if (measurementSampleCount <= 0)
             {
@@ -29,7 +29,7 @@ namespace TELVANOR.TDLControl.BusinessLayer
             var wavelengthsPerSampleIndexArray = new float[measurementSampleCount];
             for (int index = 0; index < measurementSampleCount; index++)
             {
-                var wavelengthNm = startWaveNumberPerCm + index * diagramm2EventArgs.SpectralRange.slope;
+                var wavelengthNm = startWaveLengthNm + index * diagramm2EventArgs.SpectralRange.slope;
                 wavelengthsPerSampleIndexArray[index] = wavelengthNm;
             }
 
@@ -95,11 +95,11 @@ namespace TELVANOR.TDLControl.BusinessLayer
             }
             var (intercept, slope) = Fit.Line(rawDataArgumentsList.ToArray(), rawDataValuesList.ToArray());
             var transmissionDataPoints = new ObservableCollection<DataPoint>();
-            for (int peakIndex = 0; peakIndex < rawDataValuesList.Count; peakIndex++)
+            for (int index = 0; index < rawDataValuesList.Count; index++)
             {
-                var transmissionPointValue = rawDataValuesList[peakIndex] / (intercept + slope * rawDataArgumentsList[peakIndex]);
+                var transmissionPointValue = rawDataValuesList[index] / (intercept + slope * rawDataArgumentsList[index]);
                 var dataPoint =
-                    new DataPoint(peakIndex, transmissionPointValue);
+                    new DataPoint(index, transmissionPointValue);
                 transmissionDataPoints.Add(dataPoint);
             }
             return transmissionDataPoints;

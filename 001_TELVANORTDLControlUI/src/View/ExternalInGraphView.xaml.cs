@@ -76,8 +76,8 @@ namespace TELVANOR.TDLControl.UI.View
                     {
                         double min = axis.ActualMinimum;
                         double max = axis.ActualMaximum;
-                        double tempVl1 = 0;
-                        double tempVl2 = 0;
+                        double minRange = 0;
+                        double maxRange = 0;
 
                         double range = max - min;
                         // Reset clears the user zoom, so Actual values are captured first; Maximum
@@ -97,17 +97,17 @@ namespace TELVANOR.TDLControl.UI.View
                         {
                             axis.Maximum = max;
                             axis.Minimum = min;
-                            tempVl1 = min;
-                            tempVl2 = max;
+                            minRange = min;
+                            maxRange = max;
                         }
                         else if (max >= previousY1Range)
                         {
-                            tempVl1 = axis.AbsoluteMinimum - axis.MajorStep;
-                            tempVl2 = axis.AbsoluteMaximum + axis.MajorStep;
+                            minRange = axis.AbsoluteMinimum - axis.MajorStep;
+                            maxRange = axis.AbsoluteMaximum + axis.MajorStep;
                         }
 
-                        vm.MinRangeY1Axis = tempVl1;
-                        vm.MaxRangeY1Axis = tempVl2;
+                        vm.MinRangeY1Axis = minRange;
+                        vm.MaxRangeY1Axis = maxRange;
                         vm.IsInZoomingState = true;
                     }
                     else if (e.ChangeType == AxisChangeTypes.Reset && vm != null)
@@ -141,8 +141,8 @@ namespace TELVANOR.TDLControl.UI.View
                     {
                         double min = axis.ActualMinimum;
                         double max = axis.ActualMaximum;
-                        double tempVl1 = 0;
-                        double tempVl2 = 0;
+                        double minRange = 0;
+                        double maxRange = 0;
 
                         double range = max - min;
                         axis.Reset();
@@ -157,17 +157,17 @@ namespace TELVANOR.TDLControl.UI.View
                         {
                             axis.Maximum = max;
                             axis.Minimum = min;
-                            tempVl1 = min;
-                            tempVl2 = max;
+                            minRange = min;
+                            maxRange = max;
                         }
                         else if (max >= previousYRange)
                         {
-                            tempVl1 = axis.AbsoluteMinimum - axis.MajorStep;
-                            tempVl2 = axis.AbsoluteMaximum + axis.MajorStep;
+                            minRange = axis.AbsoluteMinimum - axis.MajorStep;
+                            maxRange = axis.AbsoluteMaximum + axis.MajorStep;
                         }
 
-                        vm.MinRangeYAxis = tempVl1;
-                        vm.MaxRangeYAxis = tempVl2;
+                        vm.MinRangeYAxis = minRange;
+                        vm.MaxRangeYAxis = maxRange;
                         vm.IsInZoomingState = true;
                     }
                     else if (e.ChangeType == AxisChangeTypes.Reset && vm != null)

@@ -52,7 +52,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         /// <summary>
         /// Maximum seconds for 48 hours time.
         /// </summary>
-        private const double twoDaysInMinutes = 2 * 24 * 60 * 60;
+        private const double twoDaysInSeconds = 2 * 24 * 60 * 60;
 
         private IList<EnumTimeDuration> enumCollectType;
         private EnumTimeDuration selectedEnumCollectType;
@@ -307,7 +307,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 this.UserMessage = Resources.InvalidFileName;
                 isValid = false;
             }
-            else if (totalSeconds > twoDaysInMinutes)
+            else if (totalSeconds > twoDaysInSeconds)
             {
                 this.UserMessage = Resources.InvalidTimePeriod;
                 isValid = false;

@@ -536,15 +536,15 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     {
                         // Values arrive in Celsius and hPa and are converted to the units
                         // currently chosen in the device metadata before buffering.
-                        var temperatureC = TemperatureConverter.ConvertFromCelsius(args.ResultParam.Temperature_C, DeviceMetaData.TemperatureType);
-                        DataPoint temperatureTrendData = new DataPoint(SampleIndex, temperatureC);
+                        var temperature = TemperatureConverter.ConvertFromCelsius(args.ResultParam.Temperature_C, DeviceMetaData.TemperatureType);
+                        DataPoint temperatureTrendData = new DataPoint(SampleIndex, temperature);
                         if (!isTemperatureConversionInProgress)
                         {
                             TempTemperatureTrendDataPoints.Add(temperatureTrendData);
                         }
 
-                        var pressureHPa = PressureConverter.ConvertFromMilliBars(args.ResultParam.Pressure_hPa, DeviceMetaData.PressureType);
-                        DataPoint pressureTrendData = new DataPoint(SampleIndex, pressureHPa);
+                        var pressure = PressureConverter.ConvertFromMilliBars(args.ResultParam.Pressure_hPa, DeviceMetaData.PressureType);
+                        DataPoint pressureTrendData = new DataPoint(SampleIndex, pressure);
                         if (!isPressureConversionInProgress)
                         {
                             TempPressureTrendDataPoints.Add(pressureTrendData);

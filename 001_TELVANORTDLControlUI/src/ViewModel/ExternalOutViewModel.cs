@@ -422,8 +422,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
                 if (!IsReadInProgress)
                 {
-                    float fahrenheit = value;
-                    MtAnalyzerComManager.SetTDLParam_float("psi_o@4mA", ref fahrenheit, false);
+                    float psi = value;
+                    MtAnalyzerComManager.SetTDLParam_float("psi_o@4mA", ref psi, false);
                 }
                 MtAnalyzerComManager.PressurePsiLowerLimit = value;
                 OnPropertyChanged(nameof(PressurePsiLowerLimit));
@@ -441,8 +441,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 }
                 if (!IsReadInProgress)
                 {
-                    float fahrenheit = value;
-                    MtAnalyzerComManager.SetTDLParam_float("psi_o@20mA", ref fahrenheit, false);
+                    float psi = value;
+                    MtAnalyzerComManager.SetTDLParam_float("psi_o@20mA", ref psi, false);
                 }
                 MtAnalyzerComManager.PressurePsiUpperLimit = value;
                 OnPropertyChanged(nameof(PressurePsiUpperLimit));

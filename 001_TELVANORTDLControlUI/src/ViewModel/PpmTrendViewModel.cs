@@ -770,11 +770,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
 						// Gas 2 is also converted with the device's single GasType, so both series
 						// always share one unit.
-						var gasPpm = ConcentrationConverter.ConvertFromPpm(args.ResultParam.gas_ppm,
+						var concentration = ConcentrationConverter.ConvertFromPpm(args.ResultParam.gas_ppm,
 							args.ResultParam.Pressure_hPa,
 							this.DeviceMetaData.GasType);
 
-						var item = new DataPoint(SampleIndex, gasPpm);
+						var item = new DataPoint(SampleIndex, concentration);
 
 						// The point is still created while a conversion is in progress, but it is
 						// discarded.
@@ -790,11 +790,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 					{
 						this.Gas2Label = gas2Label;
 
-						var gasPpm = ConcentrationConverter.ConvertFromPpm(args.ResultParam.gas2_ppm,
+						var concentration = ConcentrationConverter.ConvertFromPpm(args.ResultParam.gas2_ppm,
 							args.ResultParam.Pressure_hPa,
 							this.DeviceMetaData.GasType);
 
-						var item2 = new DataPoint(SampleIndex, gasPpm);
+						var item2 = new DataPoint(SampleIndex, concentration);
 
 						if (!this.isConcentrationConversionInProgress)
 						{

@@ -487,9 +487,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     SampleIndex++;
                     // The device reports transmission as a fraction; scaled by 100 to plot
                     // percent, e.g. 0.874 becomes 87.4.
-                    var temperature = args.ResultParam.transmission * 100;
-                    DataPoint tempMeasurement = new DataPoint(SampleIndex, temperature);
-                    TempTransmissionTrendDataPoints.Add(tempMeasurement);
+                    var transmissionPercent = args.ResultParam.transmission * 100;
+                    DataPoint dataPoint = new DataPoint(SampleIndex, transmissionPercent);
+                    TempTransmissionTrendDataPoints.Add(dataPoint);
 
                     CalculateGraphRange();
                 }));
