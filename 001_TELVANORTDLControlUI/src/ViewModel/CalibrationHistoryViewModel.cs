@@ -151,11 +151,9 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                 if (MtAnalyzerComManager != null)
                 {
-                    string deviceName;
-                    string deviceSerialNumber;
                     // Sensor type values above 128 get a G1 suffix. Bit 0x10 of the selector
                     // overrides that with G2.
-                    if ((int)MtAnalyzerComManager.GetSensorType(out deviceName, out deviceSerialNumber) > 128)
+                    if ((int)MtAnalyzerComManager.GetSensorType(out _, out _) > 128)
                     {
                         CalGasSelector = "G1";
                     }

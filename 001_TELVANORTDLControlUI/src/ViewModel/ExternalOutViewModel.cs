@@ -82,9 +82,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             SensorTypes sensorTypes = SensorTypes.NOT_AVAILABLE;
             if (ConnectionState)
             {
-                string sensor_serial;
-                string sensor_makeCode;
-                sensorTypes = MtAnalyzerComManager.GetSensorType(out sensor_serial, out sensor_makeCode);
+                sensorTypes = MtAnalyzerComManager.GetSensorType(out _, out _);
             }
             // The allowed sources depend on the sensor type's position in the enum order. When not
             // connected, the type stays NOT_AVAILABLE and is handled by this branch along with any

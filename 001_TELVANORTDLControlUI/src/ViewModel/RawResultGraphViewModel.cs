@@ -712,7 +712,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // The dialog opens pre-filled with the data's min and max, or 0..0 when there is
                 // no data.
                 this.CustomDialogAdjustMinMaxValueViewModel.MinLeft = this.SpectralTemperatureTrendDataPoints.Count > 0 ? this.SpectralTemperatureTrendDataPoints.Min(x => x.Y) : 0;
-                this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft = this.SpectralTemperatureTrendDataPoints.Count > 0 ? (double)this.SpectralTemperatureTrendDataPoints.Max(x => x.Y) : 0;
+                this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft = this.SpectralTemperatureTrendDataPoints.Count > 0 ? this.SpectralTemperatureTrendDataPoints.Max(x => x.Y) : 0;
                 this.CustomDialogAdjustMinMaxValueViewModel.CanShowLeftAxis = true;
                 this.CustomDialogAdjustMinMaxValueViewModel.CanShowRightAxis = false;
             }

@@ -464,10 +464,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     for (int i = 0; i <= 3; i++)
                     {
-                        string sysFileName = "syslog";
+                        string sysFileName = Constants.SysLogName;
                         if (i > 0)
                         {
-                            sysFileName = $"{"syslog"}.{i}";
+                            sysFileName = $"{Constants.SysLogName}.{i}";
                         }
 
                         string logText = FtpHelper.GetSysLogOnly(MtAnalyzerComManager.HostName, sysFileName);

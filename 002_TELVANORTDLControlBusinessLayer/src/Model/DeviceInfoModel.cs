@@ -181,7 +181,7 @@ namespace TELVANOR.TDLControl.BusinessLayer.Model
                 // throwing.
                 if (val.Length > index)
                 {
-                    var data = val[index] as string;
+                    var data = val[index];
 
                     int intData = 0;
 

@@ -1122,7 +1122,6 @@ public static class ReadPDFFileData
             {
                 double measurementValue = 0.0;
                 double rawSignalValue = 0.0;
-                double updatedCurrentIndex = currentIndex;
                 if (currentIndex > startIndex && currentIndex < sampleNumber + startIndex)
                 {
                     int i = currentIndex - startIndex - 1;
@@ -1130,7 +1129,7 @@ public static class ReadPDFFileData
                     rawSignalValue = item - measurementValue;
                 }
 
-                dataPoint.Add(new PDFChartData("RawSignalAndMeasurementVector", updatedCurrentIndex, rawSignalValue));
+                dataPoint.Add(new PDFChartData("RawSignalAndMeasurementVector", currentIndex, rawSignalValue));
                 currentIndex++;
             }
         }
