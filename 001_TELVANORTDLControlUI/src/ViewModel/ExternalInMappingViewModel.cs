@@ -77,6 +77,9 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
             {
                 MtAnalyzerComManager.PressureReading = value;
                 OnPropertyChanged(nameof(PressureReading));
+                OnPropertyChanged(nameof(IsPressureReadingBelowLowerLimit));
+                OnPropertyChanged(nameof(IsPressureReadingWithinRange));
+                OnPropertyChanged(nameof(IsPressureReadingAboveUpperLimit));
             }
         }
     }
@@ -218,6 +221,9 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
             {
                 mtAnalyzerComManager.TemperatureReading = value;
                 OnPropertyChanged(nameof(TemperatureReading));
+                OnPropertyChanged(nameof(IsTemperatureReadingBelowLowerLimit));
+                OnPropertyChanged(nameof(IsTemperatureReadingWithinRange));
+                OnPropertyChanged(nameof(IsTemperatureReadingAboveUpperLimit));
             }
         }
     }
@@ -407,8 +413,8 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
 
     #region Private Method
     /// <summary>
-    /// The range flags and dirty flags have no setters of their own. This is where they are raised
-    /// together with every other bound property.
+    /// The range flags (also raised by the reading setters) and dirty flags have no setters of their
+    /// own. This is where they are raised together with every other bound property.
     /// </summary>
     private void NotifyAllPropertyChanged()
     {
@@ -469,12 +475,6 @@ public class ExternalInMappingViewModel : TdlControlBaseViewModel, IRecipient<Di
             // to the manager's fields.
             PressureReading = args.TDL_Diagnostic.I_P_4_20;
             TemperatureReading = args.TDL_Diagnostic.I_T_4_20;
-            OnPropertyChanged(nameof(IsPressureReadingBelowLowerLimit));
-            OnPropertyChanged(nameof(IsPressureReadingWithinRange));
-            OnPropertyChanged(nameof(IsPressureReadingAboveUpperLimit));
-            OnPropertyChanged(nameof(IsTemperatureReadingBelowLowerLimit));
-            OnPropertyChanged(nameof(IsTemperatureReadingWithinRange));
-            OnPropertyChanged(nameof(IsTemperatureReadingAboveUpperLimit));
 
         }
         catch (Exception ex)
