@@ -1065,8 +1065,7 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                         else if (SelectedGas == 1)
                         {
                             MtAnalyzerComManager.ActiveCalibrationChannel = SensorChannels.cMeas2;
-                            // The second channel is also calibrated with Gas1Concentration.
-                            MtAnalyzerComManager.StartFactoryCalibration(Gas1Concentration, TemperatureValue, PressureValue);
+                            MtAnalyzerComManager.StartFactoryCalibration(Gas2Concentration, TemperatureValue, PressureValue);
                         }
                     }
                     else
