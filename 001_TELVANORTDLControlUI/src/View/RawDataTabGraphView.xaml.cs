@@ -129,8 +129,8 @@ namespace TELVANOR.TDLControl.UI.View
         }
 
         /// <summary>
-        /// On an X zoom, only the major step changes, to a tenth of the visible span; no range goes
-        /// to the view model.
+        /// On an X zoom, the zoomed range is kept and the major step changes to a tenth of the
+        /// visible span; no range goes to the view model.
         /// </summary>
         private void RawDataTabGraphView_XAxisChanged(object? sender, AxisChangedEventArgs e)
         {
@@ -146,14 +146,22 @@ namespace TELVANOR.TDLControl.UI.View
                             double maxY = axis.ActualMaximum;
 
                             axis.Reset();
-                            // Unlike the Y handler, a zero span is not guarded here and gives a
-                            // step of zero.
+                            // As in the Y handler, the zoomed bounds are pinned after Reset so the
+                            // step fits the visible span. Unlike the Y handler, a zero span is not
+                            // guarded here and gives a step of zero.
+                            axis.Minimum = minY;
+                            axis.Maximum = maxY;
                             axis.MajorStep = (maxY - minY) / 10;
 
                             vm.IsInZoomingState = true;
                         }
                         else if (e.ChangeType == OxyPlot.Axes.AxisChangeTypes.Reset)
                         {
+                            // A reset returns the X axis to the bound range and step, so Nice
+                            // view undoes a pinned zoom.
+                            axis.Minimum = vm.MinRangeXAxis;
+                            axis.Maximum = vm.TotalXAxisCount;
+                            axis.MajorStep = vm.MajorStepX;
                             vm.CanResetZoomLevel = true;
                             vm.IsInZoomingState = false;
                         }
