@@ -484,9 +484,6 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // Numbering starts at 1 after LoadDefaultData sets the index to 0. The index
                     // is the X value of the point.
                     this.SampleIndex++;
-                    // A fresh collection is created for every scan, so it holds only this scan's
-                    // point when CalculateGraphRange runs.
-                    this.TempSpectralTemperatureTrendDataPoints = new RangeObservableCollection<DataPoint>();
 
                     this.SpectralTemperatureCurrentValue = args.ResultParam.Temperature_Spectral_C;
                     point = new DataPoint(this.SampleIndex, this.SpectralTemperatureCurrentValue);
@@ -624,8 +621,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
         private void CalculateGraphRange()
         {
             // A scan that arrives within one second of the previous sync is not appended here. Its
-            // point sits in TempSpectralTemperatureTrendDataPoints until the next scan replaces
-            // that collection.
+            // point waits in TempSpectralTemperatureTrendDataPoints and is appended with the
+            // next sync.
             if (DateTime.Now.Subtract(this.LastSyncDateTime).TotalSeconds > 1)
             {
                 if (!this.IsInZoomingState)
@@ -672,6 +669,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // This runs even while zoomed, so points keep accumulating when the axis range is
                 // frozen.
                 this.SpectralTemperatureTrendDataPoints.AddRange(this.TempSpectralTemperatureTrendDataPoints);
+                // A fresh collection collects the scans that arrive until the next append.
+                this.TempSpectralTemperatureTrendDataPoints = new RangeObservableCollection<DataPoint>();
                 this.LastSyncDateTime = DateTime.Now;
                 this.NotifyAllPropertyChanged();
             }
