@@ -700,10 +700,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
                     NotifyAllPropertyChanged();
                 }
-                // Clears the busy flag set by the background tab read, including when the refresh
-                // was throttled.
-                IsBusy = false;
             }
+            // Clears the busy flag set by the background tab read, including when the refresh
+            // was throttled or the plot is zoomed.
+            IsBusy = false;
         }
 
         protected override void Dispose(bool disposing)
