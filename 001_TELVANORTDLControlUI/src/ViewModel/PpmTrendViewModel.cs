@@ -1127,14 +1127,22 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 
 				if (dialogResult.HasValue && dialogResult.Value == true)
 				{
-					this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-					this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-					this.TempMinRight = this.CustomDialogAdjustMinMaxValueViewModel.MinRight;
-					this.TempMaxRight = this.CustomDialogAdjustMinMaxValueViewModel.MaxRight;
+					// The range is stored (or cleared by 0 to 0) and applied only when min and max
+					// differ, so the axis never gets a zero span. Stored values are returned by
+					// MinRangeGas1 and its siblings.
+					if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
+						|| this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
+					{
+						this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+						this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
+					}
+					if (this.CustomDialogAdjustMinMaxValueViewModel.MinRight != this.CustomDialogAdjustMinMaxValueViewModel.MaxRight
+						|| this.CustomDialogAdjustMinMaxValueViewModel.MaxRight == 0)
+					{
+						this.TempMinRight = this.CustomDialogAdjustMinMaxValueViewModel.MinRight;
+						this.TempMaxRight = this.CustomDialogAdjustMinMaxValueViewModel.MaxRight;
+					}
 
-					// The range is applied only when min and max differ, so the axis never gets a
-					// zero span. The temp values are still stored, so MinRangeGas1 and its
-					// siblings already return them.
 					if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && this.TempMinLeft != this.TempMaxLeft)
 					{
 						this.PlotModel.Axes[1].Minimum = this.TempMinLeft;
