@@ -741,14 +741,8 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 bool? result = DialogService?.ShowDialog<CustomDialogAdjustMinMaxValueViewModel>(CustomDialogAdjustMinMaxValueViewModel);
                 if (result.HasValue && result.Value)
                 {
-                    // Equal bounds other than 0 to 0 would give a zero-height axis, so they are not
-                    // stored.
-                    if (CustomDialogAdjustMinMaxValueViewModel.MinLeft != CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                    {
-                        TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                        TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    }
+                    TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                    TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
                     if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == Common.Enums.EnumAxisType.Left)
                     {

@@ -1162,17 +1162,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // an explicit true applies values.
                 if (dialogResult.HasValue && dialogResult.Value)
                 {
-                    // Equal min and max would give an empty axis span, so that case neither
-                    // stores the values in TempMinLeft/TempMaxLeft (unless both are 0) nor
-                    // changes the plot axis.
-                    // Axes[1] is the left Y axis; PlotModel must already be set.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                    {
-                        this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                        this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    }
+                    this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                    this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
+                    // Equal min and max would give an empty axis span, so that case keeps the
+                    // values in TempMinLeft/TempMaxLeft but leaves the plot axis unchanged.
+                    // Axes[1] is the left Y axis; PlotModel must already be set.
                     if ((this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left) && (this.TempMinLeft != this.TempMaxLeft))
                     {
                         this.PlotModel.Axes[1].Minimum = this.TempMinLeft;

@@ -728,14 +728,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // Cancel or a missing dialog service leaves the axes as they are.
                 if (result == true)
                 {
-                    // Equal bounds other than 0 to 0 are not stored, as they would give
-                    // MinRangeYAxis and MaxRangeYAxis a zero span and a major step of zero.
-                    if (CustomDialogAdjustMinMaxValueViewModel.MinLeft != CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                    {
-                        TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                        TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    }
+                    // Stored before the check below, so equal bounds still replace the automatic Y
+                    // range through MinRangeYAxis and MaxRangeYAxis unless both are 0.
+                    TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                    TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
                     if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && TempMinLeft != TempMaxLeft)
                     {
                         PlotModel.Axes[1].Minimum = TempMinLeft;

@@ -1067,15 +1067,10 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 {
                     if (dialogResult == true)
                     {
-                        // The entered values override MinRangeYAxis and MaxRangeYAxis; equal bounds
-                        // other than 0 to 0 are not stored, as they would give a zero span and a
-                        // major step of zero.
-                        if (CustomDialogAdjustMinMaxValueViewModel.MinLeft != CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                            || CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                        {
-                            this.TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                            this.TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                        }
+                        // The entered values are stored even when the check below fails; as soon
+                        // as either is non-zero they override MinRangeYAxis and MaxRangeYAxis.
+                        this.TempMinLeft = CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                        this.TempMaxLeft = CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
                         // The plot axis is changed only for the left axis and a non-empty range,
                         // since equal bounds would give it zero height.
                         if (CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && TempMinLeft != TempMaxLeft)

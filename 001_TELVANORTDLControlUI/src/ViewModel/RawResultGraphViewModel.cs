@@ -593,15 +593,11 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 var retValue = this.DialogService?.ShowDialog<CustomDialogAdjustMinMaxValueViewModel>(this.CustomDialogAdjustMinMaxValueViewModel);
                 if (retValue != null && retValue.HasValue && (bool)retValue)
                 {
-                    // Equal limits (other than 0 to 0) are neither stored in TempMinLeft and
-                    // TempMaxLeft nor pushed to the axis, because that would give a zero span.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                    {
-                        this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                        this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    }
+                    this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                    this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
+                    // Equal limits are stored in TempMinLeft and TempMaxLeft but are not pushed to
+                    // the axis, because that would give a zero span.
                     if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && this.TempMinLeft != this.TempMaxLeft)
                     {                        
                         this.PlotModel.Axes[1].Minimum = this.TempMinLeft;

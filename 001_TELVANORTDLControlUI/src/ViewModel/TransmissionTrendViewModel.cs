@@ -566,15 +566,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                 // A cancelled dialog, or no dialog service, leaves everything unchanged.
                 if (dialogResult.HasValue && dialogResult.Value)
                 {
-                    // Equal min and max (other than 0 to 0) are neither stored as the manual range
-                    // nor applied to the axis, as they would give an empty axis.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
-                    {
-                        TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
-                        TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
-                    }
+                    TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
+                    TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 
+                    // The values are stored as the manual range even if they are not applied to
+                    // the axis; equal min and max are not applied, as they would give an empty
+                    // axis.
                     if (this.CustomDialogAdjustMinMaxValueViewModel.SelectedEnumAxisType == EnumAxisType.Left && TempMinLeft != TempMaxLeft)
                     {
                         PlotModel.Axes[1].Minimum = TempMinLeft;
