@@ -159,6 +159,23 @@ namespace TELVANOR.TDLControl.UI.ViewModel
             }
         }
 
+        /// <summary>
+        /// False when the left bounds are equal and non-zero, which would give a zero span; 0 to 0
+        /// means no manual range. Checked for the axis not selected, which IsMinMaxValid skips.
+        /// </summary>
+        public bool IsLeftRangeUsable
+        {
+            get { return MinLeft != MaxLeft || MaxLeft == 0; }
+        }
+
+        /// <summary>
+        /// As IsLeftRangeUsable, for the right bounds.
+        /// </summary>
+        public bool IsRightRangeUsable
+        {
+            get { return MinRight != MaxRight || MaxRight == 0; }
+        }
+
         public bool EnableLeftAxis
         {
             get

@@ -920,14 +920,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
                     // These values are stored even when the axis is not changed below, and from
                     // then on override the auto-scaled range getters; equal bounds other than 0 to
                     // 0 are not stored, as they would give a zero span and a major step of zero.
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-                        || this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
+                    if (this.CustomDialogAdjustMinMaxValueViewModel.IsLeftRangeUsable)
                     {
                         this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
                         this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
                     }
-                    if (this.CustomDialogAdjustMinMaxValueViewModel.MinRight != this.CustomDialogAdjustMinMaxValueViewModel.MaxRight
-                        || this.CustomDialogAdjustMinMaxValueViewModel.MaxRight == 0)
+                    if (this.CustomDialogAdjustMinMaxValueViewModel.IsRightRangeUsable)
                     {
                         this.TempMinRight = this.CustomDialogAdjustMinMaxValueViewModel.MinRight;
                         this.TempMaxRight = this.CustomDialogAdjustMinMaxValueViewModel.MaxRight;

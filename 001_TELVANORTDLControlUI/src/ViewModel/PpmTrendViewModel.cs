@@ -1130,14 +1130,12 @@ namespace TELVANOR.TDLControl.UI.ViewModel
 					// The range is stored (or cleared by 0 to 0) and applied only when min and max
 					// differ, so the axis never gets a zero span. Stored values are returned by
 					// MinRangeGas1 and its siblings.
-					if (this.CustomDialogAdjustMinMaxValueViewModel.MinLeft != this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft
-						|| this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft == 0)
+					if (this.CustomDialogAdjustMinMaxValueViewModel.IsLeftRangeUsable)
 					{
 						this.TempMinLeft = this.CustomDialogAdjustMinMaxValueViewModel.MinLeft;
 						this.TempMaxLeft = this.CustomDialogAdjustMinMaxValueViewModel.MaxLeft;
 					}
-					if (this.CustomDialogAdjustMinMaxValueViewModel.MinRight != this.CustomDialogAdjustMinMaxValueViewModel.MaxRight
-						|| this.CustomDialogAdjustMinMaxValueViewModel.MaxRight == 0)
+					if (this.CustomDialogAdjustMinMaxValueViewModel.IsRightRangeUsable)
 					{
 						this.TempMinRight = this.CustomDialogAdjustMinMaxValueViewModel.MinRight;
 						this.TempMaxRight = this.CustomDialogAdjustMinMaxValueViewModel.MaxRight;
